@@ -1,0 +1,274 @@
+using System;
+using System.Linq;
+
+using System.Data.SQLite;
+using System.Data;
+using XD.Base;
+
+
+namespace Family.DB
+{
+    /// <summary>
+    /// 通讯录分类操作类
+    /// </summary>
+    public class DA_TXLCateGory : BaseML
+    {
+
+        #region GetEntity  获取唯一的
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public Family.DB.Entity.DA_TXLCateGory GetEntity(string CateGuid)
+        {
+            var conn = new System.Data.SQLite.SQLiteConnection(ConnectionString);
+            string cmdText = "";
+            cmdText = "  SELECT * ";
+            cmdText += " FROM [DA_TXLCateGory] ";
+            cmdText += "  where IsExist=1 and CateGuid=@CateGuid ";
+            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+
+            var a = new Family.DB.Entity.DA_TXLCateGory();
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var dt = new DataTable();
+            da.Fill(dt);
+            var dv = dt.DefaultView;
+            if (dv.Count > 0)
+            {
+                //dt 装进 实体
+                a = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_TXLCateGory>(dv[0]);
+            }
+            return a;
+
+        }
+        #endregion
+
+
+
+
+        #region Insert 自动插入
+        /*
+         插入
+         */
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void Insert(string CateGuid,
+                                string CateName,
+                                string BelongUGuid,
+                                int SortNum,
+                                string ParentCateGuid)
+        {
+
+            //
+            var conn = new System.Data.SQLite.SQLiteConnection(ConnectionString);
+            //
+            string cmdText = "";
+            //
+            cmdText = " INSERT INTO [DA_TXLCateGory] ";
+            cmdText += " (";
+            cmdText += "   CateGuid";
+            cmdText += " , CateName";
+            cmdText += " , BelongUGuid";
+            cmdText += " , SortNum";
+            cmdText += " , ParentCateGuid";
+            cmdText += "  )";
+            cmdText += " VALUES(";
+            cmdText += "  @CateGuid, ";
+            cmdText += " @CateName, ";
+            cmdText += " @BelongUGuid, ";
+            cmdText += " @SortNum, ";
+            cmdText += " @ParentCateGuid ";
+            cmdText += " )";
+
+            //
+            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
+            //
+
+            XD.Base.LogOp.OpCMD("创建了一个通讯录类别", cmdou);
+            //
+
+            conn.Open();
+            cmdou.ExecuteNonQuery();
+            //
+            conn.Close();
+
+            new DA_AlterLst().Insert("通讯录类别记录表|用户记录表", CateGuid, 1);
+
+        }
+        #endregion
+
+
+
+
+        /*
+         删除节点
+         */
+        #region Delete 删除节点与分类的连接
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void Delete(string CateGuid)
+        {
+
+            //
+            var conn = new System.Data.SQLite.SQLiteConnection(ConnectionString);
+            //
+            string cmdText = "";
+            //
+            cmdText = " delete from [DA_TXLCateGory] ";
+            cmdText += " where CateGuid=@CateGuid ";
+            //
+            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            //
+            XD.Base.LogOp.OpCMD("删除了一个通讯录类别", cmdou);
+            //
+            conn.Open();
+            cmdou.ExecuteNonQuery();
+            //
+            conn.Close();
+   
+
+
+
+
+        }
+        #endregion
+
+
+
+        /*
+         修改  重命名，  顺序号
+         */
+        #region Update 修改记录
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void Update(string CateGuid, string CateName, int SortNum)
+        {
+
+            //
+            var conn = new System.Data.SQLite.SQLiteConnection(ConnectionString);
+            //
+            string cmdText = "";
+
+
+
+            cmdText = " UPDATE [DA_TXLCateGory] SET ";
+            cmdText += "   CateName = @CateName ";
+            cmdText += " , SortNum = @SortNum ";
+            cmdText += " where CateGuid=@CateGuid ";
+
+            //
+            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            //
+            XD.Base.LogOp.OpCMD("修改了一个通讯录类别", cmdou);
+            //
+            conn.Open();
+            cmdou.ExecuteNonQuery();
+            //
+            conn.Close();
+
+
+        }
+        #endregion
+
+
+        #region Select 查询
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public DataView Select(string BelongUGuid, string ParentCateGuid)
+        {
+            //
+            var conn = new System.Data.SQLite.SQLiteConnection(ConnectionString);
+            //
+            string cmdText = "";
+
+
+            cmdText = " SELECT *  ";
+            cmdText += " FROM [DA_TXLCateGory] ";
+            cmdText += " where BelongUGuid=@BelongUGuid and ParentCateGuid=@ParentCateGuid ";
+            cmdText += " order by SortNum ";
+
+            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
+
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var dt = new DataTable();
+            //
+            da.Fill(dt);
+            //
+            return dt.DefaultView;
+
+        }
+
+
+        /// <summary>
+        /// CateName   BelongUGuid  ParentUGuid 
+        /// 唯一确定一个类别的  类别名   所属用户   父节点
+        /// </summary>
+        /// <param name="CateName">类别名</param>
+        /// <param name="BelongUGuid"></param>
+        /// <param name="ParentCateGuid"></param>
+        /// <returns></returns>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public bool CheckCateNameIsExist(string CateName, string BelongUGuid, string ParentCateGuid)
+        {
+            //
+            var conn = new System.Data.SQLite.SQLiteConnection(ConnectionString);
+            //
+            string cmdText = "";
+
+            cmdText = " SELECT *  ";
+            cmdText += " FROM [DA_TXLCateGory] ";
+            cmdText += " where CateName=@CateName and BelongUGuid=@BelongUGuid and ParentCateGuid=@ParentCateGuid ";
+            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var dt = new DataTable();
+            //
+            da.Fill(dt);
+            //
+            return dt.DefaultView.Count > 0;
+        }
+        #endregion
+
+        #region CreatCateView
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public DataView CreatCateView(string BelongUGuid, string ParentCateGuid)
+        {
+            var dt = new DataTable();
+            dt.Columns.Add(new DataColumn("CateGuid", Type.GetType("System.String")));
+            dt.Columns.Add(new DataColumn("CateName", Type.GetType("System.String")));
+            DataRow dr = dt.NewRow();
+
+            /*---*/
+            var datasv = Select(BelongUGuid, ParentCateGuid);
+            for (int i = 0; i < datasv.Count; i++)
+            {
+                dr = dt.NewRow();
+                dr["CateGuid"] = datasv[i]["CateGuid"].ToString();
+                dr["CateName"] = datasv[i]["CateName"].ToString();
+                dt.Rows.Add(dr);
+            }
+
+            dr = dt.NewRow();
+            dr["CateGuid"] = "unknow";
+            dr["CateName"] = "未分类";
+            dt.Rows.InsertAt(dr, 0);
+
+            /*---*/
+            return dt.DefaultView;
+
+        }
+        #endregion
+
+    }
+}
