@@ -54,7 +54,7 @@ namespace Family.DB
         /// </summary>
         /// <param name="LoginId"></param>
         /// <returns></returns>
-        public DA_Users GetEntity_LoginId(string LoginId)
+        public Family.DB.Entity.DA_Users GetEntity_LoginId(string LoginId)
         {
              SQLiteConnection oConn = new SQLiteConnection(ConnectionString);
 
@@ -71,7 +71,7 @@ namespace Family.DB
             oCmd.Parameters.Add(new SQLiteParameter("@LoginId", LoginId));
             #endregion
 
-            DA_Users oDA_TypeModel = new DA_Users();
+            Family.DB.Entity.DA_Users oDA_TypeModel = new Family.DB.Entity.DA_Users();
 
             SQLiteDataAdapter oDataAdapter = new SQLiteDataAdapter(oCmd);
             DataTable dt = new DataTable();
@@ -80,7 +80,7 @@ namespace Family.DB
 
             if (dv.Count > 0)
             {
-                oDA_TypeModel = XD.Base.Common.ConvertEntity<DA_Users>(dv[0]);
+                oDA_TypeModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_Users>(dv[0]);
             }
 
             return oDA_TypeModel;

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Data.SQLite;
 
 using System.Windows.Forms;
 using System.Drawing;  
@@ -12,6 +14,20 @@ namespace Family.DB
     /// </summary>
     public class DBCommon
     {
+        /// <summary>
+        /// 按内嵌的建库脚本创建数据库（数据库文件不存在时调用）
+        /// </summary>
+        /// <param name="ConnectionString">数据库连接字符串</param>
+        public static void CreateDB(string ConnectionString)
+        {
+            string sql = new StreamReader(typeof(DBCommon).Assembly.GetManifestResourceStream("DB.RFSql.sql")).ReadToEnd();
+            using (SQLiteConnection conn = new SQLiteConnection(ConnectionString))
+            {
+                conn.Open();
+                new SQLiteCommand(sql, conn).ExecuteNonQuery();
+            }
+        }
+
         /// <summary>
         /// 从一个图片文件中加载Image并形成缩略图
         /// </summary>

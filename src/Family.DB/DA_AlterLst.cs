@@ -44,6 +44,21 @@ namespace Family.DB
         /// </summary>
         public void Insert(string AlterTableName,string AlterSourcGuid,int OpType)
         {
+            SQLiteConnection conn = new SQLiteConnection(this.ConnectionString);
+            string sql = "";
+            sql = "insert into DA_AlterLst([AlterID],[AlterTableName],[AlterSourcGuid],[OpType],[AlterDT]) values(@alterID,@alterTableName,@alterSourcGuid,@opType,@alterDT)";
+
+            SQLiteCommand sqlCMD = new SQLiteCommand(sql, conn);
+            sqlCMD.Parameters.Add(new SQLiteParameter("@alterID", uGuid.NewGuid()));
+            sqlCMD.Parameters.Add(new SQLiteParameter("@alterTableName", AlterTableName));
+            sqlCMD.Parameters.Add(new SQLiteParameter("@alterSourcGuid", AlterSourcGuid));
+            sqlCMD.Parameters.Add(new SQLiteParameter("@opType", OpType));
+            sqlCMD.Parameters.Add(new SQLiteParameter("@alterDT", System.DateTime.Now));
+
+            LogOp.OpCMD("插入异动记录", sqlCMD);
+            conn.Open();
+            sqlCMD.ExecuteNonQuery();
+            conn.Close();
         }
     }
 }

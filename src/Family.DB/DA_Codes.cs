@@ -83,7 +83,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(this.ConnectionString);
             String SQL = "";
             SQL = @"select a.*, 
-(SELECT count(1) from DA_InventoryInformation  where a.IGuid = CateGuid        and BoolIsDelete = 'false') as '项数'
+(SELECT count(1) from DA_Collect  where a.IGuid = CateGuid        and BoolIsDelete = 'false') as '项数'
 from DA_Codes as a  where ifnull(FirstClassName,'')=@FirstClassName and BelongUGuid = @BelongUGuid order by SortNum";
             SQLiteCommand cmd = new SQLiteCommand(SQL, conn);
             cmd.Parameters.Add(new SQLiteParameter("@FirstClassName", FirstClassName));

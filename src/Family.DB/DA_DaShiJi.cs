@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using Family.DB.Entity;
 using System.Data.SQLite;
-using RENRELOR.Base;
+using XD.Base;
 
 namespace Family.DB
 {
@@ -139,7 +139,7 @@ namespace Family.DB
             using (SQLiteConnection conn = new SQLiteConnection(base.ConnectionString))
             {
                 string strCmd = "";
-                strCmd = "SELECT * FROM DA_DaShiJi WHERE " + DataTypeSql;
+                strCmd = "SELECT * FROM DA_DaShiJi WHERE " + DataTypeSql + " AND BelongUGuid=@BelongUGuid AND IGuid<>@IGuid AND DSJTitle=@DSJTitle";
                 SQLiteCommand comm = new SQLiteCommand(strCmd, conn);
 
                 comm.Parameters.Add(new SQLiteParameter("BelongUGuid", BelongUGuid));
@@ -156,7 +156,24 @@ namespace Family.DB
         }
         public bool CheckIsExist(string BelongUGuid, string DSJTitle, string DataType)
         {
-            return false;
+            string DataTypeSql = "";
+            if (DataType == "") DataTypeSql = " DataType = '档案大事记详情Bytes' "; else DataTypeSql = " DataType = @DataType ";
+
+            using (SQLiteConnection conn = new SQLiteConnection(base.ConnectionString))
+            {
+                string strCmd = "";
+                strCmd = "SELECT * FROM DA_DaShiJi WHERE " + DataTypeSql + " AND BelongUGuid=@BelongUGuid AND DSJTitle=@DSJTitle";
+                SQLiteCommand comm = new SQLiteCommand(strCmd, conn);
+
+                comm.Parameters.Add(new SQLiteParameter("BelongUGuid", BelongUGuid));
+                comm.Parameters.Add(new SQLiteParameter("DSJTitle", DSJTitle));
+                if (DataType != "") comm.Parameters.Add(new SQLiteParameter("DataType", DataType));
+
+                SQLiteDataAdapter da = new SQLiteDataAdapter(comm);
+                DataTable dt = new DataTable();
+                da.Fill(dt);
+                return dt.DefaultView.Count > 0;
+            }
         }
     }
 }

@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 using Family.DB.Entity;
 using System.Data.SQLite;
-using RENRELOR.Base;
+using XD.Base;
 
 
 namespace Family.DB

@@ -291,25 +291,25 @@ namespace Family.DB
                 objDataRow["Month"] = ninx.ToString();
                 DataRow[] dtTmpRow = { };
 
-                dtTmpRow = dtDBYearTB.Select("Name = '" + dtTmp + @"ึง??");
+                dtTmpRow = dtDBYearTB.Select("Name = '" + dtTmp + "'");
                 if (dtTmpRow.Length > 0)
                     objDataRow[LianQiNianDu.ToString() + "_CB"] = XD.Base.ConvertOp.Convert2Decimal(dtTmpRow[0]["CB"]);
                 else
                     objDataRow[LianQiNianDu.ToString() + "_CB"] = 0;
 
-                dtTmpRow = dtTYearTB.Select("Name = '" + dtTmp + @"ึง??");
+                dtTmpRow = dtTYearTB.Select("Name = '" + dtTmp + "'");
                 if (dtTmpRow.Length > 0)
                     objDataRow[NianDu.ToString() + "_CB"] = XD.Base.ConvertOp.Convert2Decimal(dtTmpRow[0]["CB"]);
                 else
                     objDataRow[NianDu.ToString() + "_CB"] = 0;
 
-                dtTmpRow = dtDBYearTB.Select("Name = '" + dtTmp + @"ึง??");
+                dtTmpRow = dtDBYearTB.Select("Name = '" + dtTmp + "'");
                 if (dtTmpRow.Length > 0)
                     objDataRow[LianQiNianDu.ToString() + "_SR"] = XD.Base.ConvertOp.Convert2Decimal(dtTmpRow[0]["SR"]);
                 else
                     objDataRow[LianQiNianDu.ToString() + "_SR"] = 0;
 
-                dtTmpRow = dtTYearTB.Select("Name = '" + dtTmp + @"ึง??");
+                dtTmpRow = dtTYearTB.Select("Name = '" + dtTmp + "'");
                 if (dtTmpRow.Length > 0)
                     objDataRow[NianDu.ToString() + "_SR"] = XD.Base.ConvertOp.Convert2Decimal(dtTmpRow[0]["SR"]);
                 else

@@ -1,4 +1,4 @@
-using Family.Base;
+using XD.Base;
 using System;
 using System.Data;
 using System.Data.SQLite;

@@ -118,7 +118,7 @@ namespace Family.DB
             string CmdText = "";
             CmdText = @"update T_PhotoAlbum 
                         set AlbumName=@AlbumName,
-                        PhotoCount=(select count(*) from T_Photo where AlbumGuid=@AlbumGuid group by AlbumGuid)
+                        PhotoCount=(select count(*) from aa7e0df3e6e041f789f22c88e4e13357 where AlbumGuid=@AlbumGuid group by AlbumGuid)
                         where AlbumGuid=@AlbumGuid";
             SQLiteCommand command = new SQLiteCommand(CmdText, connection);
 
@@ -270,7 +270,7 @@ namespace Family.DB
                 {
                     string PhotoGuid = DV_Photo[0]["PhotoGuid"].ToString();
                     DataView DV_Attah = new DA_Attah().Select_BusinessID(PhotoGuid);
-                    imagePath = DV_Attah[0]["ServerUrl"].ToString();
+                    imagePath = DV_Attah[0]["AttahPath"].ToString();
                     imagePath = Family.Base.Common.AppStartupPath.GetAppStartupPath() + "\\" + imagePath;
 
                     DBCommon.TryLoadImageFromFile(imagePath, out Image img);
@@ -278,7 +278,7 @@ namespace Family.DB
                 }
                 else
                 {
-                    imagePath = Family.Base.Common.AppStartupPath.GetAppStartupPath() + @"\默认封面.jpg";
+                    imagePath = System.IO.Path.Combine(Family.Base.Common.AppStartupPath.GetAppStartupPath(), "默认封面.jpg");
                     Image img = Image.FromFile(imagePath);
                     lstimage.Add(AlbumGuid + " 共" + DV_Photo.Count, img);
                 }

@@ -147,7 +147,7 @@ namespace Family.DB
                 from (
 				        SELECT 
                                 InfoGuid,BelongUGuid
-                                ,(Select a.Name from DA_Category a Where a.UGuid=a.CateGoryUGuid) as CateGoryName
+                                ,(Select a.CateName from DA_CateGory a Where a.CateGuid=p.CateGoryUGuid) as CateGoryName
                                 ,JH
                                 ,TM
                                 ,ZRZ
@@ -212,7 +212,7 @@ namespace Family.DB
                 sb = sb + @" And p.Status=:Status";
             }
 
-            sb = sb + @" Order By p.CWRQ DESC,p.JH DESC,j.SortCode ASC  ) a Group By InfoGuid  Order By a.SortCode";
+            sb = sb + @" Order By p.CWRQ DESC,p.JH DESC,j.SortCode ASC  ) b Group By InfoGuid  Order By b.SortCode";
 
             SQLiteCommand c = new SQLiteCommand(sb, a);
             c.Parameters.Add(new SQLiteParameter(":UGuid", UGuid));

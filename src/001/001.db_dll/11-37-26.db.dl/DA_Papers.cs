@@ -19,7 +19,7 @@ namespace Family.DB
             string sqlstr = "";
             #region //select语句
 
-            sqlstr = @"SELECT CateGuid,IGuid,PaperType,PaperClass,PaperUName,PaperNo,PaperName,BanFaDateTime,HuoDeDateTime,BanFaJiGou,YouXiaoRiQi,BeiZhu,UploadDT,SortNum,BelongUGuid FROM 0DA_Papers WHERE IGuid=?";
+            sqlstr = @"SELECT CateGuid,IGuid,PaperType,PaperClass,PaperUName,PaperNo,PaperName,BanFaDateTime,HuoDeDateTime,BanFaJiGou,YouXiaoRiQi,BeiZhu,UploadDT,SortNum,BelongUGuid FROM DA_Papers WHERE IGuid=?";
             #endregion
             SQLiteCommand Mycmd = new SQLiteCommand(sqlstr, Myconn);
 
@@ -46,7 +46,7 @@ namespace Family.DB
             string sqlstr = "";
             #region //select语句
 
-            sqlstr = @"SELECT CateGuid,IGuid,PaperType,PaperClass,PaperUName,PaperNo,PaperName,BanFaDateTime,HuoDeDateTime,BanFaJiGou,YouXiaoRiQi,BeiZhu,UploadDT,SortNum,BelongUGuid FROM 0DA_Papers WHERE CateGuid=? Order By BanFaDateTime DESC";
+            sqlstr = @"SELECT CateGuid,IGuid,PaperType,PaperClass,PaperUName,PaperNo,PaperName,BanFaDateTime,HuoDeDateTime,BanFaJiGou,YouXiaoRiQi,BeiZhu,UploadDT,SortNum,BelongUGuid FROM DA_Papers WHERE CateGuid=? Order By BanFaDateTime DESC";
             #endregion
             SQLiteCommand Mycmd = new SQLiteCommand(sqlstr, Myconn);
 
@@ -68,7 +68,7 @@ namespace Family.DB
             string sqlstr = "";
             #region //select语句
 
-            sqlstr = @"SELECT CateGuid,IGuid,PaperType,PaperClass,PaperUName,PaperNo,PaperName,BanFaDateTime,HuoDeDateTime,BanFaJiGou,YouXiaoRiQi,BeiZhu,UploadDT,SortNum,BelongUGuid FROM 0DA_Papers WHERE BelongUGuid=? Order By BanFaDateTime DESC";
+            sqlstr = @"SELECT CateGuid,IGuid,PaperType,PaperClass,PaperUName,PaperNo,PaperName,BanFaDateTime,HuoDeDateTime,BanFaJiGou,YouXiaoRiQi,BeiZhu,UploadDT,SortNum,BelongUGuid FROM DA_Papers WHERE BelongUGuid=? Order By BanFaDateTime DESC";
             #endregion
             SQLiteCommand Mycmd = new SQLiteCommand(sqlstr, Myconn);
 
@@ -89,7 +89,7 @@ namespace Family.DB
             string sqlstr = "";
             #region //Delete语句
 
-            sqlstr = @"DELETE FROM 0DA_Papers WHERE IGuid=?";
+            sqlstr = @"DELETE FROM DA_Papers WHERE IGuid=?";
             #endregion
             SQLiteCommand Mycmd = new SQLiteCommand(sqlstr, Myconn);
 
@@ -119,7 +119,7 @@ namespace Family.DB
             string  sqlstr = "";
             #region  //Insert语句
 
-            sqlstr  = @"INSERT INTO 0DA_Papers(CateGuid,IGuid,PaperType,PaperClass,PaperUName,PaperNo,PaperName,BanFaDateTime,HuoDeDateTime,BanFaJiGou,YouXiaoRiQi,BeiZhu,UploadDT,SortNum,BelongUGuid)VALUES(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
+            sqlstr  = @"INSERT INTO DA_Papers(CateGuid,IGuid,PaperType,PaperClass,PaperUName,PaperNo,PaperName,BanFaDateTime,HuoDeDateTime,BanFaJiGou,YouXiaoRiQi,BeiZhu,UploadDT,SortNum,BelongUGuid)VALUES(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
             #endregion
             SQLiteCommand Mycmd = new SQLiteCommand(sqlstr, Myconn);
 
@@ -160,7 +160,7 @@ namespace Family.DB
             string  sqlstr = "";
             #region  //Update语句
 
-            sqlstr  = @"UPDATE  0DA_Papers SET CateGuid=?,PaperType=?,PaperClass=?,PaperUName=?,PaperNo=?,PaperName=?,BanFaDateTime=?,HuoDeDateTime=?,BanFaJiGou=?,YouXiaoRiQi=?,BeiZhu=? ,SortNum=? WHERE IGuid=?";
+            sqlstr  = @"UPDATE  DA_Papers SET CateGuid=?,PaperType=?,PaperClass=?,PaperUName=?,PaperNo=?,PaperName=?,BanFaDateTime=?,HuoDeDateTime=?,BanFaJiGou=?,YouXiaoRiQi=?,BeiZhu=? ,SortNum=? WHERE IGuid=?";
             #endregion
             SQLiteCommand Mycmd = new SQLiteCommand(sqlstr, Myconn);
 

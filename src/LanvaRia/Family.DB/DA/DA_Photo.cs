@@ -156,7 +156,7 @@ namespace Family.DB
             DataView dvRelation = new DA_Relation().SelectUse(EntiP.PhotoGuid);
             for (int i = 0; i < dvRelation.Count; i++)
             {
-                new DA_Relation().Insert(dvRelation[i]["RenYuanGuid"].ToString(), NewPhotoGuid, dvRelation[i]["RelaName"].ToString());
+                new DA_Relation().Insert(dvRelation[i]["BelongUGuid"].ToString(), NewPhotoGuid, dvRelation[i]["InfoTableName"].ToString());
             }
 
             string Attah_Path = "";
@@ -262,7 +262,7 @@ namespace Family.DB
                 {
                     inList += (i > 0 ? "," : "") + "@JTCY" + i;
                 }
-                sqlStr = sqlStr + @" and AlbumGuid in(select BelongBGuid from 31a929a1747a4370a56782bd31b69a36 where RenYuanGuid in(" + inList + "))";
+                sqlStr = sqlStr + @" and AlbumGuid in(select InfoUGuid from T_Relation where BelongUGuid in(" + inList + "))";
             }
 
             if (SearchValue != "")
@@ -456,7 +456,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"select y.AlbumName, x.* from aa7e0df3e6e041f789f22c88e4e13357 x inner join 2bd741953ef44cb0980944c5e289b3b1 y on x.AlbumGuid=y.AlbumGuid where x.AlbumGuid in(select BGuid from ef74b706b42742338b2c0c6183372103 where MLGuid=@BelongUGuid) order by x.PaiSheDateTime desc limit " + Rows.ToString();
+            sqlStr = @"select y.AlbumName, x.* from aa7e0df3e6e041f789f22c88e4e13357 x inner join T_PhotoAlbum y on x.AlbumGuid=y.AlbumGuid where x.AlbumGuid in(select InfoUGuid from T_Relation where BelongUGuid=@BelongUGuid) order by x.PaiSheDateTime desc limit " + Rows.ToString();
 
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));
