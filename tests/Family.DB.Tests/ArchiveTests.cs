@@ -31,6 +31,7 @@ public class ArchiveTests
         Assert.Equal("家谱类", byCate[0]["CateGoryName"]);
         Assert.Equal("户主", byCate[0]["BelongUName"]);
         Assert.Equal("小明", byCate[0]["JMName"]);
+        Assert.Equal((DateTime.Today.Year - 2000).ToString(), byCate[0]["Age"].ToString());
         Assert.Equal(new[] { "H" + r1 }, Ids(im.SelectInfo("", "家", "", "", "", me, "", "")));
         Assert.Equal(new[] { "H" + r2 }, Ids(im.SelectInfo("", "", "2021-01-01", "2021-12-31", "", me, "", "")));
         Assert.Equal(new[] { "H" + r1 }, Ids(im.SelectInfo("", "", "", "", "", me, member + ";", "")));
