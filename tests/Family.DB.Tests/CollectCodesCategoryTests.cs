@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using Family.DB;
 using Xunit;
 using static TestDb;
@@ -20,12 +19,8 @@ public class CollectCodesCategoryTests
         Assert.Single(c.Select_CateGuid(cate));
         Assert.Single(c.Select_BelongUGuid(home));
 
-        string path = "Collect\\" + ig + "\\b.txt";
-        new DA_Attah().Insert(G(), "b.txt", path, 0, DateTime.Now, ig, 1, home);
-        string file = PutFile(path);
-        c.Delete(ig);
+        DeleteRemovesAttachment(ig, () => c.Delete(ig));
         Assert.Empty(c.Select_BelongUGuid(home));
-        Assert.False(File.Exists(file));
         Assert.Equal(new[] { 1, 1, -1 }, Ops(ig));
         Assert.Equal("", c.GetEntity(G()).IGuid);
     }

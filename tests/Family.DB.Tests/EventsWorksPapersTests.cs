@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Family.DB;
 using Xunit;
 using static TestDb;
@@ -69,12 +68,8 @@ public class EventsWorksPapersTests
         Assert.Single(p.Select_CateGuid(cate));
         Assert.Single(p.Select_BelongUGuid(home));
 
-        string path = "Papers\\" + ig + "\\c.txt";
-        new DA_Attah().Insert(G(), "c.txt", path, 0, DateTime.Now, ig, 1, home);
-        string file = PutFile(path);
-        p.Delete(ig);
+        DeleteRemovesAttachment(ig, () => p.Delete(ig));
         Assert.Empty(p.Select_BelongUGuid(home));
-        Assert.False(File.Exists(file));
         Assert.Equal(new[] { 1, 1, -1 }, Ops(ig));
         Assert.Equal("", p.GetEntity(G()).IGuid);
     }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Family.DB;
 using Xunit;
 using static TestDb;
@@ -66,13 +65,8 @@ public class FamilyMembersTests
         Assert.Single(h.Select_CateGuid(cate));
         Assert.Single(h.Select_BelongUGuid(home));
 
-        string path = "Health\\" + ig + "\\a.txt";
-        new DA_Attah().Insert(G(), "a.txt", path, 0, DateTime.Now, ig, 1, home);
-        string file = PutFile(path);
-        h.Delete(ig);
+        DeleteRemovesAttachment(ig, () => h.Delete(ig));
         Assert.Empty(h.Select_BelongUGuid(home));
-        Assert.Empty(new DA_Attah().Select_BusinessID(ig));
-        Assert.False(File.Exists(file));
         Assert.Equal(new[] { 1, 1, -1 }, Ops(ig));
         Assert.Equal("", h.GetEntity(G()).IGuid);
     }

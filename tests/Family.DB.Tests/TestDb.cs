@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using Family.Base.Common;
+using Family.DB;
 using Xunit;
 
 // 各测试共用一个数据库文件和登录用户（Config），不并行
@@ -33,5 +34,16 @@ static class TestDb
         string file = AppStartupPath.GetAppStartupPath() + "\\" + attahPath;
         File.WriteAllText(file, "x");
         return file;
+    }
+
+    /// <summary>给这条数据挂一个附件文件，执行删除后，附件行和文件都应不在</summary>
+    public static void DeleteRemovesAttachment(string businessId, Action delete)
+    {
+        string path = "Attah\\" + businessId + "\\a.txt";
+        new DA_Attah().Insert(G(), "a.txt", path, 0, DateTime.Now, businessId, 1, "");
+        string file = PutFile(path);
+        delete();
+        Assert.Empty(new DA_Attah().Select_BusinessID(businessId));
+        Assert.False(File.Exists(file));
     }
 }
