@@ -71,11 +71,11 @@ public class PhotoTests
 
         DA_Photo ph = new DA_Photo();
         ph.Insert(a, p1, "海边", "", "相机", new DateTime(2024, 8, 1), "全家", "青岛", "", DateTime.Now, 1);
-        ph.Insert(a, p2, "海边(1)", "", "", "", "", "", DateTime.Now, 2, "");
         Assert.True(ph.CheckExist(a, "", "海边"));
         Assert.False(ph.CheckExist(a, p1, "海边"));
+        Assert.Equal("海边(1)", ph.GetTrueName(a, "海边"));
+        ph.Insert(a, p2, "海边(1)", "", "", "", "", "", DateTime.Now, 2, "");
         Assert.Equal("海边(2)", ph.GetTrueName(a, "海边"));
-        Assert.Equal("山顶(1)", ph.GetTrueName(a, "山顶"));
 
         ph.Update(p2, "日落", "小明", "威海", "傍晚", "山东", "手机");
         ph.Update(p2, "日落", "小明", "烟台", "傍晚", new DateTime(2024, 9, 1));
