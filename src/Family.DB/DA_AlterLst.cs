@@ -16,7 +16,7 @@ namespace Family.DB
         {
             SQLiteConnection conn = new SQLiteConnection(this.ConnectionString);
             string sql = "";
-            sql = "select [AlterID],[AlterTableName],[AlterSourcGuid],[OpType],[AlterDT] from DA_AlterLst where AlterID=@alterID";
+            sql = "select [AlterID],[AlterTableName],[AlterSourcGuid],[OpType],[AlterDT] as LastUpdateTime from DA_AlterLst where AlterID=@alterID";
 
             SQLiteCommand sqlCMD = new SQLiteCommand(sql, conn);
             sqlCMD.Parameters.Add(new SQLiteParameter("@alterID",AlterID));

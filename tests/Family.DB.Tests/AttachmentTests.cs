@@ -42,7 +42,9 @@ public class AttachmentTests
     {
         string src = G();
         DA_AlterLst al = new DA_AlterLst();
+        DateTime before = DateTime.Now;
         al.Insert("DA_Test", src, -1);
+        DateTime after = DateTime.Now;
         string alterId;
         using (SQLiteConnection conn = new SQLiteConnection(new Family.BaseML().ConnectionString))
         {
@@ -55,6 +57,7 @@ public class AttachmentTests
         Assert.Equal("DA_Test", e.AlterTableName);
         Assert.Equal(src, e.AlterSourcGuid);
         Assert.Equal(-1, e.OpType);
+        Assert.InRange(e.LastUpdateTime, before, after);
         Assert.Equal("", al.GetEntity(G()).AlterID);
     }
 

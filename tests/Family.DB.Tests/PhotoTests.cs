@@ -93,18 +93,21 @@ public class PhotoTests
         Assert.Equal("家庭", ph.Select_NewPhoto(member, 1)[0]["AlbumName"]);
 
         new DA_Relation().Insert(member, p1, PhotoTable);
-        new DA_Attah().Insert(G(), "s.jpg", "Photo\\" + p1 + "\\s.jpg", 0, DateTime.Now, p1, 4, me);
-        File.WriteAllText(AppStartupPath.GetAppStartupPath() + "Attah\\Photo\\" + p1 + "\\s.jpg", "jpeg");
+        new DA_Attah().Insert(G(), "s.jpg", "Attah\\Photo\\" + p1 + "\\s.jpg", 0, DateTime.Now, p1, 4, me);
+        PutFile("Attah\\Photo\\" + p1 + "\\s.jpg");
         string copy = ph.CopyPhoto(b, "沙滩副本", ph.GetEntity(p1));
         Assert.Equal("相机", ph.GetEntity(copy).CameraXingHao);
         Assert.Equal(member, new DA_Relation().SelectUse(copy)[0]["BelongUGuid"]);
         Assert.Equal(PhotoTable, new DA_Relation().SelectUse(copy)[0]["InfoTableName"]);
         string copied = new DA_Attah().GetEntity_BusinessID(copy).AttahPath;
-        Assert.Equal("Photo\\" + copy + "\\s.jpg", copied);
-        Assert.Equal("jpeg", File.ReadAllText(AppStartupPath.GetAppStartupPath() + "Attah\\" + copied));
+        Assert.Equal("Attah\\Photo\\" + copy + "\\s.jpg", copied);
+        string copiedFile = AppStartupPath.GetAppStartupPath() + "\\" + copied;
+        Assert.Equal("x", File.ReadAllText(copiedFile));
 
         ph.UpdateAlbumGuid(p2, b, 9);
         Assert.Equal(2, ph.Select(b, "", "").Count);
+        ph.Delete(copy);
+        Assert.False(File.Exists(copiedFile));
         ph.Delete(p2);
         ph.Delete_AlbumGuid(a);
         Assert.Empty(ph.Select(a, "", ""));

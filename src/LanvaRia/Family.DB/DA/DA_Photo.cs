@@ -168,9 +168,9 @@ namespace Family.DB
             {
                 System.IO.Directory.CreateDirectory(Family.Base.Common.AppStartupPath.GetAppStartupPath() + @"Attah\" + New_FengMian + @"\" + NewPhotoGuid);
             }
-            Attah_Path = New_FengMian + @"\" + NewPhotoGuid + @"\" + _AttahEntity.AttahName;
+            Attah_Path = @"Attah\" + New_FengMian + @"\" + NewPhotoGuid + @"\" + _AttahEntity.AttahName;
 
-            System.IO.File.Copy(Family.Base.Common.AppStartupPath.GetAppStartupPath() + @"Attah\" + _AttahEntity.AttahPath, Family.Base.Common.AppStartupPath.GetAppStartupPath() + @"Attah\" + Attah_Path, true);
+            System.IO.File.Copy(Family.Base.Common.AppStartupPath.GetAppStartupPath() + "\\" + _AttahEntity.AttahPath, Family.Base.Common.AppStartupPath.GetAppStartupPath() + "\\" + Attah_Path, true);
 
             new DA_Attah().Insert(uGuid.NewGuid(), _AttahEntity.AttahName, Attah_Path, _AttahEntity.IsEncrpt, _AttahEntity.UploadDT, NewPhotoGuid, _AttahEntity.FileLength, _AttahEntity.BelongUGuid);
 
