@@ -156,24 +156,7 @@ namespace Family.DB
         }
         public bool CheckIsExist(string BelongUGuid, string DSJTitle, string DataType)
         {
-            string DataTypeSql = "";
-            if (DataType == "") DataTypeSql = " DataType = '档案大事记详情Bytes' "; else DataTypeSql = " DataType = @DataType ";
-
-            using (SQLiteConnection conn = new SQLiteConnection(base.ConnectionString))
-            {
-                string strCmd = "";
-                strCmd = "SELECT * FROM DA_DaShiJi WHERE " + DataTypeSql + " AND BelongUGuid=@BelongUGuid AND DSJTitle=@DSJTitle";
-                SQLiteCommand comm = new SQLiteCommand(strCmd, conn);
-
-                comm.Parameters.Add(new SQLiteParameter("BelongUGuid", BelongUGuid));
-                comm.Parameters.Add(new SQLiteParameter("DSJTitle", DSJTitle));
-                if (DataType != "") comm.Parameters.Add(new SQLiteParameter("DataType", DataType));
-
-                SQLiteDataAdapter da = new SQLiteDataAdapter(comm);
-                DataTable dt = new DataTable();
-                da.Fill(dt);
-                return dt.DefaultView.Count > 0;
-            }
+            return CheckIsExist(BelongUGuid, "", DSJTitle, DataType);
         }
     }
 }
