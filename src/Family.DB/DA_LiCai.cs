@@ -249,7 +249,7 @@ namespace Family.DB
 
             if (ToDate != "")
             {
-                DateTime dtTo = Convert.ToDateTime(ToDate);
+                DateTime dtTo = Convert.ToDateTime(ToDate).AddDays(1);
                 string dtTo_Str = dtTo.Year.ToString() + @"-" + dtTo.Month.ToString().PadLeft(2, '0') + @"-" + dtTo.Day.ToString().PadLeft(2, '0');
                 RLT_SQL += @" and FDateTime <= '" + dtTo_Str + @"'";
             }
@@ -293,25 +293,25 @@ namespace Family.DB
 
                 dtTmpRow = dtDBYearTB.Select("Name = '" + dtTmp + "'");
                 if (dtTmpRow.Length > 0)
-                    objDataRow[LianQiNianDu.ToString() + "_CB"] = XD.Base.ConvertOp.Convert2Decimal(dtTmpRow[0]["CB"]);
+                    objDataRow[LianQiNianDu.ToString() + "_CB"] = XD.Base.ConvertOp.Convert2Decimal(dtDBYearTB.Compute("Sum(CB)", "Name = '" + dtTmp + "'"));
                 else
                     objDataRow[LianQiNianDu.ToString() + "_CB"] = 0;
 
                 dtTmpRow = dtTYearTB.Select("Name = '" + dtTmp + "'");
                 if (dtTmpRow.Length > 0)
-                    objDataRow[NianDu.ToString() + "_CB"] = XD.Base.ConvertOp.Convert2Decimal(dtTmpRow[0]["CB"]);
+                    objDataRow[NianDu.ToString() + "_CB"] = XD.Base.ConvertOp.Convert2Decimal(dtTYearTB.Compute("Sum(CB)", "Name = '" + dtTmp + "'"));
                 else
                     objDataRow[NianDu.ToString() + "_CB"] = 0;
 
                 dtTmpRow = dtDBYearTB.Select("Name = '" + dtTmp + "'");
                 if (dtTmpRow.Length > 0)
-                    objDataRow[LianQiNianDu.ToString() + "_SR"] = XD.Base.ConvertOp.Convert2Decimal(dtTmpRow[0]["SR"]);
+                    objDataRow[LianQiNianDu.ToString() + "_SR"] = XD.Base.ConvertOp.Convert2Decimal(dtDBYearTB.Compute("Sum(SR)", "Name = '" + dtTmp + "'"));
                 else
                     objDataRow[LianQiNianDu.ToString() + "_SR"] = 0;
 
                 dtTmpRow = dtTYearTB.Select("Name = '" + dtTmp + "'");
                 if (dtTmpRow.Length > 0)
-                    objDataRow[NianDu.ToString() + "_SR"] = XD.Base.ConvertOp.Convert2Decimal(dtTmpRow[0]["SR"]);
+                    objDataRow[NianDu.ToString() + "_SR"] = XD.Base.ConvertOp.Convert2Decimal(dtTYearTB.Compute("Sum(SR)", "Name = '" + dtTmp + "'"));
                 else
                     objDataRow[NianDu.ToString() + "_SR"] = 0;
 

@@ -29,21 +29,22 @@ public class FinanceTests
         Assert.Equal(new[] { "2024", "2023" }, new[] { years[0]["NianDu"], years[1]["NianDu"] });
         Assert.Equal(2, l.GetNianDuLst(home, "001").Count);
 
-        DataView state = l.GetFirstState(home, "001", "2024-01-01", "2024-12-31");
+        DataView state = l.GetFirstState(home, "001", "2024-01-01", "2024-07-01");
         Assert.Equal(3L, state[0]["OrderNum"]);
         Assert.Equal(1109.5m, Convert.ToDecimal(state[0]["PriceTotal"]));
 
+        l.Insert(home, G(), "002", "01", new DateTime(2024, 3, 31), 7m, "", DateTime.Now, 5);
         DataView tb = l.CreateView_TB(2024, home);
         Assert.Equal(12, tb.Count);
         Assert.Equal("3", tb[2]["Month"]);
         Assert.Equal(40m, tb[2]["2023_CB"]);
-        Assert.Equal(100m, tb[2]["2024_CB"]);
+        Assert.Equal(107m, tb[2]["2024_CB"]);
         Assert.Equal(10.5m, tb[6]["2024_CB"]);
         Assert.Equal(0m, tb[6]["2023_CB"]);
         Assert.Equal(0m, tb[2]["2024_SR"]);
 
         l.Delete(a);
-        Assert.Equal(3, l.Select("", "", "", "", home).Count);
+        Assert.Equal(4, l.Select("", "", "", "", home).Count);
         Assert.Equal(new[] { 1, -1 }, Ops(a));
     }
 }

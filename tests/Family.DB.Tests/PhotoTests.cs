@@ -40,6 +40,8 @@ public class PhotoTests
         ph.Insert(a1, p2, "山顶", "", "", DateTime.Now, "", "", "", DateTime.Now, 2);
         al.Update(a1, "旅行2");
         Assert.Equal("旅行2 共2张", al.Select(cate, me)[0]["Name"]);
+        al.Update(a2, "生日");
+        Assert.Equal("生日 共0张", al.Select(cate, me)[1]["Name"]);
         al.Update(a2, "生日会", 5, "十岁");
         Assert.Equal("十岁", al.GetEntity(a2).Description);
 
