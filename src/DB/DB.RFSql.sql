@@ -48,10 +48,10 @@ CREATE TABLE T_PhotoAlbum (ID INTEGER PRIMARY KEY AUTOINCREMENT, CateGuid TEXT, 
     DataIsValid INT, PhotoCount INT DEFAULT 0);
 
 -- 照片
-CREATE TABLE aa7e0df3e6e041f789f22c88e4e13357 (ID INTEGER PRIMARY KEY AUTOINCREMENT, AlbumGuid TEXT, PhotoGuid TEXT, PhotoName TEXT, FengBianl TEXT, LaiYuan TEXT, CameraXingHao TEXT, PaiSheDateTime DATETIME, PaiSheRenYuan TEXT, PaiSheAddress TEXT, Beizhu TEXT, tbAddress TEXT, UploadDT DATETIME, SortNum INT);
+CREATE TABLE T_Photo (ID INTEGER PRIMARY KEY AUTOINCREMENT, AlbumGuid TEXT, PhotoGuid TEXT, PhotoName TEXT, FengBianl TEXT, LaiYuan TEXT, CameraXingHao TEXT, PaiSheDateTime DATETIME, PaiSheRenYuan TEXT, PaiSheAddress TEXT, Beizhu TEXT, tbAddress TEXT, UploadDT DATETIME, SortNum INT);
 
 -- 照片标识
-CREATE TABLE c2e4493f12e34661b6d19a562ddd1336 (PhotoGuid TEXT, Logo TEXT);
+CREATE TABLE T_PhotoLogo (PhotoGuid TEXT, Logo TEXT);
 
 -- 关系表：BelongUGuid 归属谁，InfoUGuid 那条数据的guid，InfoTableName 那个表
 CREATE TABLE T_Relation (BelongUGuid TEXT, InfoUGuid TEXT, InfoTableName TEXT);

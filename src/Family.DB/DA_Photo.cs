@@ -16,7 +16,7 @@ namespace Family.DB
 
             string sqlStr = "";
 
-            sqlStr = @"select * from aa7e0df3e6e041f789f22c88e4e13357 where PhotoGuid=@PhotoGuid";
+            sqlStr = @"select * from T_Photo where PhotoGuid=@PhotoGuid";
 
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
@@ -46,11 +46,11 @@ namespace Family.DB
 
             if (PhotoGuid != "")
             {
-                sqlStr = @"select PhotoGuid from aa7e0df3e6e041f789f22c88e4e13357 where AlbumGuid=@AlbumGuid and PhotoGuid!=@PhotoGuid and PhotoName=@PhotoName";
+                sqlStr = @"select PhotoGuid from T_Photo where AlbumGuid=@AlbumGuid and PhotoGuid!=@PhotoGuid and PhotoName=@PhotoName";
             }
             else
             {
-                sqlStr = @"select PhotoGuid from aa7e0df3e6e041f789f22c88e4e13357 where AlbumGuid=@AlbumGuid and PhotoName=@PhotoName";
+                sqlStr = @"select PhotoGuid from T_Photo where AlbumGuid=@AlbumGuid and PhotoName=@PhotoName";
             }
 
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
@@ -95,7 +95,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"insert into aa7e0df3e6e041f789f22c88e4e13357(AlbumGuid,PhotoGuid,PhotoName,FengBianl,CameraXingHao,PaiSheDateTime,PaiSheRenYuan,PaiSheAddress,Beizhu,UploadDT,SortNum)values
+            sqlStr = @"insert into T_Photo(AlbumGuid,PhotoGuid,PhotoName,FengBianl,CameraXingHao,PaiSheDateTime,PaiSheRenYuan,PaiSheAddress,Beizhu,UploadDT,SortNum)values
 							            (@AlbumGuid,@PhotoGuid,@PhotoName,@FengBianl,@CameraXingHao,@PaiSheDateTime,@PaiSheRenYuan,@PaiSheAddress,@Beizhu,@UploadDT,@SortNum)";
 
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
@@ -117,7 +117,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
 
@@ -129,7 +129,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"insert into aa7e0df3e6e041f789f22c88e4e13357(AlbumGuid,PhotoGuid,PhotoName,FengBianl,CameraXingHao,PaiSheDateTime,PaiSheRenYuan,PaiSheAddress,Beizhu,UploadDT,SortNum,tbAddress,LaiYuan)values
+            sqlStr = @"insert into T_Photo(AlbumGuid,PhotoGuid,PhotoName,FengBianl,CameraXingHao,PaiSheDateTime,PaiSheRenYuan,PaiSheAddress,Beizhu,UploadDT,SortNum,tbAddress,LaiYuan)values
 							            (@AlbumGuid,@PhotoGuid,@PhotoName,@FengBianl,@CameraXingHao,@PaiSheDateTime,@PaiSheRenYuan,@PaiSheAddress,@Beizhu,@UploadDT,@SortNum,@tbAddress,@LaiYuan)";
 
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
@@ -175,7 +175,7 @@ namespace Family.DB
             new DA_Attah().Insert(uGuid.NewGuid(), _AttahEntity.AttahName, Attah_Path, _AttahEntity.IsEncrpt, _AttahEntity.UploadDT, NewPhotoGuid, _AttahEntity.FileLength, _AttahEntity.BelongUGuid);
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", NewPhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", NewPhotoGuid, 1);
 
             return NewPhotoGuid;
         }
@@ -186,7 +186,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"insert into aa7e0df3e6e041f789f22c88e4e13357(AlbumGuid,PhotoGuid,PhotoName,FengBianl,CameraXingHao,PaiSheRenYuan,PaiSheAddress,Beizhu,tbAddress,UploadDT,SortNum)values
+            sqlStr = @"insert into T_Photo(AlbumGuid,PhotoGuid,PhotoName,FengBianl,CameraXingHao,PaiSheRenYuan,PaiSheAddress,Beizhu,tbAddress,UploadDT,SortNum)values
 							            (@AlbumGuid,@PhotoGuid,@PhotoName,@FengBianl,@CameraXingHao,@PaiSheRenYuan,@PaiSheAddress,@Beizhu,@tbAddress,@UploadDT,@SortNum)";
 
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
@@ -208,7 +208,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
 
@@ -218,7 +218,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"delete from aa7e0df3e6e041f789f22c88e4e13357 where PhotoGuid=@PhotoGuid";
+            sqlStr = @"delete from T_Photo where PhotoGuid=@PhotoGuid";
 
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
@@ -229,7 +229,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, -1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, -1);
 
             //删除该照片的相关附件
             new DA_Attah().Delete_BusinessID(PhotoGuid);
@@ -251,7 +251,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"select x.*,y.Logo from aa7e0df3e6e041f789f22c88e4e13357 x left join c2e4493f12e34661b6d19a562ddd1336 y on x.PhotoGuid=y.PhotoGuid where AlbumGuid=@AlbumGuid";
+            sqlStr = @"select x.*,y.Logo from T_Photo x left join T_PhotoLogo y on x.PhotoGuid=y.PhotoGuid where AlbumGuid=@AlbumGuid";
 
             string[] jtcyArr = new string[0];
             if (JTCY != "")
@@ -295,7 +295,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"update aa7e0df3e6e041f789f22c88e4e13357 set PhotoName=@PhotoName,PaiSheRenYuan=@PaiSheRenYuan,PaiSheAddress=@PaiSheAddress , Beizhu=@Beizhu , tbAddress=@tbAddress , LaiYuan=@LaiYuan where PhotoGuid=@PhotoGuid";
+            sqlStr = @"update T_Photo set PhotoName=@PhotoName,PaiSheRenYuan=@PaiSheRenYuan,PaiSheAddress=@PaiSheAddress , Beizhu=@Beizhu , tbAddress=@tbAddress , LaiYuan=@LaiYuan where PhotoGuid=@PhotoGuid";
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@PhotoName", PhotoName));
             cmd.Parameters.Add(new SQLiteParameter("@PaiSheRenYuan", PaiSheRenYuan));
@@ -311,7 +311,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
 
@@ -321,7 +321,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"update aa7e0df3e6e041f789f22c88e4e13357 set PhotoName=@PhotoName,PaiSheDateTime=@PaiSheDateTime,PaiSheRenYuan=@PaiSheRenYuan,PaiSheAddress=@PaiSheAddress , Beizhu=@Beizhu where PhotoGuid=@PhotoGuid";
+            sqlStr = @"update T_Photo set PhotoName=@PhotoName,PaiSheDateTime=@PaiSheDateTime,PaiSheRenYuan=@PaiSheRenYuan,PaiSheAddress=@PaiSheAddress , Beizhu=@Beizhu where PhotoGuid=@PhotoGuid";
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@PhotoName", PhotoName));
             cmd.Parameters.Add(new SQLiteParameter("@PaiSheRenYuan", PaiSheRenYuan));
@@ -336,7 +336,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
 
@@ -346,7 +346,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"update aa7e0df3e6e041f789f22c88e4e13357 set PhotoName=@PhotoName where PhotoGuid=@PhotoGuid";
+            sqlStr = @"update T_Photo set PhotoName=@PhotoName where PhotoGuid=@PhotoGuid";
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@PhotoName", PhotoName));
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
@@ -357,7 +357,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
 
@@ -367,7 +367,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"update aa7e0df3e6e041f789f22c88e4e13357 set PaiSheRenYuan=@PaiSheRenYuan,PaiSheAddress=@PaiSheAddress , Beizhu=@Beizhu where PhotoGuid=@PhotoGuid";
+            sqlStr = @"update T_Photo set PaiSheRenYuan=@PaiSheRenYuan,PaiSheAddress=@PaiSheAddress , Beizhu=@Beizhu where PhotoGuid=@PhotoGuid";
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@PaiSheRenYuan", PaiSheRenYuan));
             cmd.Parameters.Add(new SQLiteParameter("@PaiSheAddress", PaiSheAddress));
@@ -380,7 +380,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
 
@@ -390,7 +390,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"update aa7e0df3e6e041f789f22c88e4e13357 set PaiSheRenYuan=@PaiSheRenYuan,PaiSheAddress=@PaiSheAddress where PhotoGuid=@PhotoGuid";
+            sqlStr = @"update T_Photo set PaiSheRenYuan=@PaiSheRenYuan,PaiSheAddress=@PaiSheAddress where PhotoGuid=@PhotoGuid";
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@PaiSheRenYuan", PaiSheRenYuan));
             cmd.Parameters.Add(new SQLiteParameter("@PaiSheAddress", PaiSheAddress));
@@ -402,7 +402,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
 
@@ -412,7 +412,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"update aa7e0df3e6e041f789f22c88e4e13357 set PhotoName=@PhotoName,SortNum=@SortNum where PhotoGuid=@PhotoGuid";
+            sqlStr = @"update T_Photo set PhotoName=@PhotoName,SortNum=@SortNum where PhotoGuid=@PhotoGuid";
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@PhotoName", PhotoName));
             cmd.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
@@ -424,7 +424,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
 
@@ -434,7 +434,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"update aa7e0df3e6e041f789f22c88e4e13357 set AlbumGuid=@AlbumGuid,SortNum=@SortNum where PhotoGuid=@PhotoGuid";
+            sqlStr = @"update T_Photo set AlbumGuid=@AlbumGuid,SortNum=@SortNum where PhotoGuid=@PhotoGuid";
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@AlbumGuid", AlbumGuid));
             cmd.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
@@ -446,7 +446,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("aa7e0df3e6e041f789f22c88e4e13357", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
 
         }
         
@@ -456,7 +456,7 @@ namespace Family.DB
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
 
             string sqlStr = "";
-            sqlStr = @"select y.AlbumName, x.* from aa7e0df3e6e041f789f22c88e4e13357 x inner join T_PhotoAlbum y on x.AlbumGuid=y.AlbumGuid where x.AlbumGuid in(select InfoUGuid from T_Relation where BelongUGuid=@BelongUGuid) order by x.PaiSheDateTime desc limit " + Rows.ToString();
+            sqlStr = @"select y.AlbumName, x.* from T_Photo x inner join T_PhotoAlbum y on x.AlbumGuid=y.AlbumGuid where x.AlbumGuid in(select InfoUGuid from T_Relation where BelongUGuid=@BelongUGuid) order by x.PaiSheDateTime desc limit " + Rows.ToString();
 
             SQLiteCommand cmd = new SQLiteCommand(sqlStr, conn);
             cmd.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));

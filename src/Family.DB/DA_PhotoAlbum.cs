@@ -118,7 +118,7 @@ namespace Family.DB
             string CmdText = "";
             CmdText = @"update T_PhotoAlbum 
                         set AlbumName=@AlbumName,
-                        PhotoCount=(select count(*) from aa7e0df3e6e041f789f22c88e4e13357 where AlbumGuid=@AlbumGuid)
+                        PhotoCount=(select count(*) from T_Photo where AlbumGuid=@AlbumGuid)
                         where AlbumGuid=@AlbumGuid";
             SQLiteCommand command = new SQLiteCommand(CmdText, connection);
 

@@ -11,7 +11,7 @@ using static TestDb;
 
 public class PhotoTests
 {
-    const string PhotoTable = "aa7e0df3e6e041f789f22c88e4e13357";
+    const string PhotoTable = "T_Photo";
 
     static string LogIn()
     {
