@@ -7,12 +7,6 @@ namespace Family.DB
 {
     public class DA_LiCai : BaseML
     {
-        public DA_LiCai()
-            : base()
-        {
-        }
-
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Family.DB.Entity.DA_LiCai GetEntity(string IGuid)
         {
             SQLiteConnection objconn = new SQLiteConnection(ConnectionString);
@@ -37,7 +31,6 @@ namespace Family.DB
             return objDA_LiCai;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Insert(string BelongUGuid, string IGuid, string FirstClassID, string SecondClassID, DateTime FDateTime, decimal Price
            , string BeiZhu, DateTime UploadDT, int SortNum)
         {
@@ -66,7 +59,6 @@ namespace Family.DB
             objDA_AlterLst.Insert("DA_LiCai", IGuid, 1);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Update(string IGuid, string FirstClassID, string SecondClassID, DateTime FDateTime, decimal Price
            , string BeiZhu)
         {
@@ -91,7 +83,6 @@ namespace Family.DB
             objDA_AlterLst.Insert("DA_LiCai", IGuid, 1);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Delete(string IGuid)
         {
             SQLiteConnection objconn = new SQLiteConnection(ConnectionString);
@@ -111,7 +102,6 @@ namespace Family.DB
             objDA_AlterLst.Insert("DA_LiCai", IGuid, -1);
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView Select(string FirstClassID, string SecondClassID, string FromDate, string ToDate, string BelongUGuid)
         {
             SQLiteConnection objconn = new SQLiteConnection(ConnectionString);
@@ -155,7 +145,6 @@ namespace Family.DB
             return dt.DefaultView;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView Select_Top(string FirstClassID, string SecondClassID, string FromDate, string ToDate, string BelongUGuid, int Rows)
         {
             SQLiteConnection objconn = new SQLiteConnection(ConnectionString);
@@ -199,7 +188,6 @@ namespace Family.DB
         }
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView GetNianDuLst(string BelongUGuid, string FirstClassID)
         {
             SQLiteConnection objconn = new SQLiteConnection(ConnectionString);
@@ -217,7 +205,6 @@ namespace Family.DB
             return dt.DefaultView;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView GetNianDuLst(string BelongUGuid)
         {
             SQLiteConnection objconn = new SQLiteConnection(ConnectionString);
@@ -234,7 +221,6 @@ namespace Family.DB
             return dt.DefaultView;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView GetFirstState(string BelongUGuid, string FirstClassID, string FromDate, string ToDate)
         {
             SQLiteConnection objconn = new SQLiteConnection(ConnectionString);
@@ -266,7 +252,6 @@ namespace Family.DB
             return dt.DefaultView;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView CreateView_TB(int NianDu, string BelongUGuid)
         {
             int LianQiNianDu = NianDu - 1;
@@ -321,7 +306,6 @@ namespace Family.DB
             return objDataTable.DefaultView;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView Select_TB(int NianDu, string BelongUGuid)
         {
             DateTime NianDuFromDate = new DateTime(NianDu, 1, 1);

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SQLite;
 using System.Data;
-using System.Runtime.CompilerServices;
 namespace Family.DB
 {
     /// <summary>
@@ -12,7 +11,6 @@ namespace Family.DB
         /// <summary>
         /// 根据指定的标识获取实体对象。
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public Family.DB.Entity.DA_Papers  GetEntity(string IGuid)
         {
             SQLiteConnection Myconn = new SQLiteConnection(this.ConnectionString);
@@ -39,7 +37,6 @@ namespace Family.DB
         /// <summary>
         /// 根据分类标识查询实体数据。
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public DataView  Select_CateGuid(string CateGuid)
         {
             SQLiteConnection Myconn = new SQLiteConnection(this.ConnectionString);
@@ -61,7 +58,6 @@ namespace Family.DB
         /// <summary>
         /// 根据所属单位标识查询实体数据。
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public DataView Select_BelongUGuid(string BelongUGuid)
         {
             SQLiteConnection Myconn = new SQLiteConnection(this.ConnectionString);
@@ -82,7 +78,6 @@ namespace Family.DB
         /// <summary>
         /// 根据标识删除文件的所有字段数据。
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void Delete(string IGuid)
         {
             SQLiteConnection Myconn = new SQLiteConnection(this.ConnectionString);
@@ -112,7 +107,6 @@ namespace Family.DB
         /// <summary>
         /// 新增文件。
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void Insert(string CateGuid, string IGuid, string PaperType, string PaperClass, string PaperUName, string PaperNo, string PaperName, DateTime BanFaDateTime, DateTime HuoDeDateTime, string BanFaJiGou, DateTime YouXiaoRiQi, string BeiZhu, DateTime UploadDT, int SortNum, string BelongUGuid)
         {
             SQLiteConnection  Myconn  = new SQLiteConnection (this.ConnectionString);
@@ -153,7 +147,6 @@ namespace Family.DB
         /// <summary>
         /// 更新文件。
         /// </summary>
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public void Update(string IGuid, string CateGuid, string PaperType, string PaperClass, string PaperUName, string PaperNo, string PaperName, DateTime BanFaDateTime, DateTime HuoDeDateTime, string BanFaJiGou, DateTime YouXiaoRiQi, string BeiZhu, int SortNum)
         {
             SQLiteConnection  Myconn  = new SQLiteConnection (this.ConnectionString);

@@ -1,15 +1,12 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using XD.Base;
 using System.Data.SQLite;
-using System.Runtime.CompilerServices;
 
 namespace Family.DB
 {
     public class DA_Photo : BaseML
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Entity.DA_Photo GetEntity(string PhotoGuid)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -37,7 +34,6 @@ namespace Family.DB
             return _Entity;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CheckExist(string AlbumGuid,string PhotoGuid,string PhotoName)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -75,7 +71,6 @@ namespace Family.DB
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetTrueName(string AlbumGuid, string PhotoName)
         {
             for (int i = 1; i <= 20;i++)
@@ -89,7 +84,6 @@ namespace Family.DB
             return PhotoName + DateTime.Now.ToString("_MMdd_HHmmss");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Insert(string AlbumGuid, string PhotoGuid, string PhotoName, string FengBianl, string CameraXingHao, DateTime PaiSheDateTime, string PaiSheRenYuan, string PaiSheAddress, string Beizhu, DateTime UploadDT,int SortNum)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -121,7 +115,6 @@ namespace Family.DB
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string CopyPhoto(string NewAlbumGuid, string NewPhotoName, Entity.DA_Photo EntiP)
         {
             string NewPhotoGuid = uGuid.NewGuid();
@@ -180,7 +173,6 @@ namespace Family.DB
             return NewPhotoGuid;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Insert(string AlbumGuid, string PhotoGuid, string PhotoName, string FengBianl, string CameraXingHao, string PaiSheRenYuan, string PaiSheAddress, string Beizhu, DateTime UploadDT, int SortNum, string tbAddress)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -212,7 +204,6 @@ namespace Family.DB
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Delete(string PhotoGuid)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -235,7 +226,6 @@ namespace Family.DB
             new DA_Attah().Delete_BusinessID(PhotoGuid);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Delete_AlbumGuid(string AlbumGuid)
         {
             DataView dvPhoto = Select(AlbumGuid, "", "");
@@ -245,7 +235,6 @@ namespace Family.DB
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DataView Select(string AlbumGuid, string JTCY,string SearchValue)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -289,7 +278,6 @@ namespace Family.DB
             return table.DefaultView;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Update(string PhotoGuid, string PhotoName, string PaiSheRenYuan, string PaiSheAddress, string Beizhu, string tbAddress, string LaiYuan)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -315,7 +303,6 @@ namespace Family.DB
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Update(string PhotoGuid, string PhotoName, string PaiSheRenYuan, string PaiSheAddress, string Beizhu, DateTime PaiSheDateTime)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -340,7 +327,6 @@ namespace Family.DB
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdatePhotoName(string PhotoGuid, string PhotoName)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -361,7 +347,6 @@ namespace Family.DB
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdateNoName(string PhotoGuid, string PaiSheRenYuan, string PaiSheAddress, string Beizhu)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -384,7 +369,6 @@ namespace Family.DB
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdateNoName(string PhotoGuid, string PaiSheRenYuan, string PaiSheAddress)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -406,7 +390,6 @@ namespace Family.DB
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Update(string PhotoGuid, string PhotoName,int SortNum)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -428,7 +411,6 @@ namespace Family.DB
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdateAlbumGuid(string PhotoGuid, string AlbumGuid, int SortNum)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);
@@ -450,7 +432,6 @@ namespace Family.DB
 
         }
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DataView Select_NewPhoto(string BelongUGuid, int Rows)
         {
             SQLiteConnection conn = new SQLiteConnection(ConnectionString);

@@ -104,8 +104,8 @@ namespace Family.DB
             command.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));
             command.Parameters.Add(new SQLiteParameter("@UploadDT", UploadDT));
             command.Parameters.Add(new SQLiteParameter("@Description", Description));
-            command.Parameters.Add(new SQLiteParameter("@UYX", (object)Config.UYX));
-            command.Parameters.Add(new SQLiteParameter("@UGuid", (object)Config.UGuid));
+            command.Parameters.Add(new SQLiteParameter("@UYX", Config.UYX));
+            command.Parameters.Add(new SQLiteParameter("@UGuid", Config.UGuid));
             XD.Base.LogOp.OpCMD("相册插入", command);
             connection.Open();
             command.ExecuteNonQuery();
@@ -133,25 +133,22 @@ namespace Family.DB
 
         public void Update(string AlbumGuid, string AlbumName, int SortNum,string Description)
         {
-            if (true)
-            {
-                SQLiteConnection connection = new SQLiteConnection(this.ConnectionString);
-                string CmdText = "";
-                CmdText = @"update T_PhotoAlbum 
+            SQLiteConnection connection = new SQLiteConnection(this.ConnectionString);
+            string CmdText = "";
+            CmdText = @"update T_PhotoAlbum 
                         set AlbumName=@AlbumName,SortNum=@SortNum,Description=@Description
                         where AlbumGuid=@AlbumGuid";
-                SQLiteCommand command = new SQLiteCommand(CmdText, connection);
+            SQLiteCommand command = new SQLiteCommand(CmdText, connection);
 
-                //输入参数
-                command.Parameters.Add(new SQLiteParameter("@AlbumName", AlbumName));
-                command.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
-                command.Parameters.Add(new SQLiteParameter("@Description", Description));
-                command.Parameters.Add(new SQLiteParameter("@AlbumGuid", AlbumGuid));
-                XD.Base.LogOp.OpCMD("相册更新", command);
-                connection.Open();
-                command.ExecuteNonQuery();
-                connection.Close();
-            }
+            //输入参数
+            command.Parameters.Add(new SQLiteParameter("@AlbumName", AlbumName));
+            command.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
+            command.Parameters.Add(new SQLiteParameter("@Description", Description));
+            command.Parameters.Add(new SQLiteParameter("@AlbumGuid", AlbumGuid));
+            XD.Base.LogOp.OpCMD("相册更新", command);
+            connection.Open();
+            command.ExecuteNonQuery();
+            connection.Close();
         }
 
         /// <summary>
@@ -176,12 +173,12 @@ namespace Family.DB
 
             //输入参数
             command.Parameters.Add(new SQLiteParameter("@AlbumGuid", AlbumGuid));
-            command.Parameters.Add(new SQLiteParameter("@UGuid", (object)Config.UGuid));
-            command.Parameters.Add(new SQLiteParameter("@UName", (object)Config.UName));
-            command.Parameters.Add(new SQLiteParameter("@UorgGuid", (object)Config.UorgGuid));
-            command.Parameters.Add(new SQLiteParameter("@UorgName", (object)Config.UorgName));
-            command.Parameters.Add(new SQLiteParameter("@SsbmDm", (object)Config.SsbmDm));
-            command.Parameters.Add(new SQLiteParameter("@UYX", (object)Config.UYX));
+            command.Parameters.Add(new SQLiteParameter("@UGuid", Config.UGuid));
+            command.Parameters.Add(new SQLiteParameter("@UName", Config.UName));
+            command.Parameters.Add(new SQLiteParameter("@UorgGuid", Config.UorgGuid));
+            command.Parameters.Add(new SQLiteParameter("@UorgName", Config.UorgName));
+            command.Parameters.Add(new SQLiteParameter("@SsbmDm", Config.SsbmDm));
+            command.Parameters.Add(new SQLiteParameter("@UYX", Config.UYX));
             XD.Base.LogOp.OpCMD("相册删除", command);
             connection.Open();
             command.ExecuteNonQuery();
@@ -197,21 +194,18 @@ namespace Family.DB
         /// <param name="BelongUGuid">上传的相册归属谁</param>
         public DataView Select(string CateGuid, string BelongUGuid)
         {
-            if (true)
-            {
-                if (CateGuid == "全部")
-                    return Select(BelongUGuid);
-                SQLiteConnection connection = new SQLiteConnection(this.ConnectionString);
-                string CmdText = "";
-                CmdText = @"select *,AlbumName||' 共'||PhotoCount||'张' as Name from T_PhotoAlbum where CateGuid=@CateGuid  and BelongUGuid=@BelongUGuid and DataIsValid=1 order by SortNum";
-                SQLiteCommand command = new SQLiteCommand(CmdText, connection);
-                command.Parameters.Add(new SQLiteParameter("@CateGuid", CateGuid));
-                command.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));
-                SQLiteDataAdapter DA = new SQLiteDataAdapter(command);
-                DataTable DT = new DataTable();
-                DA.Fill(DT);
-                return DT.DefaultView;
-            }
+            if (CateGuid == "全部")
+                return Select(BelongUGuid);
+            SQLiteConnection connection = new SQLiteConnection(this.ConnectionString);
+            string CmdText = "";
+            CmdText = @"select *,AlbumName||' 共'||PhotoCount||'张' as Name from T_PhotoAlbum where CateGuid=@CateGuid  and BelongUGuid=@BelongUGuid and DataIsValid=1 order by SortNum";
+            SQLiteCommand command = new SQLiteCommand(CmdText, connection);
+            command.Parameters.Add(new SQLiteParameter("@CateGuid", CateGuid));
+            command.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));
+            SQLiteDataAdapter DA = new SQLiteDataAdapter(command);
+            DataTable DT = new DataTable();
+            DA.Fill(DT);
+            return DT.DefaultView;
         }
 
         public bool CheckAlbumNameIsExist(string CateGuid, string AlbumName)

@@ -19,20 +19,17 @@ namespace Family.DB
         /// <param name="InfoTableName">那个表</param>
         public void Insert(string BelongUGuid, string InfoUGuid, string InfoTableName)
         {
-            if (true)
-            {
-                SQLiteConnection connection = new SQLiteConnection(this.ConnectionString);
-                string CmdText = "";
-                CmdText = @"INSERT  INTO T_Relation(BelongUGuid,InfoUGuid,InfoTableName) VALUES (@BelongUGuid,@InfoUGuid,@InfoTableName)";
-                SQLiteCommand command = new SQLiteCommand(CmdText, connection);
-                command.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));
-                command.Parameters.Add(new SQLiteParameter("@InfoUGuid", InfoUGuid));
-                command.Parameters.Add(new SQLiteParameter("@InfoTableName", InfoTableName));
-                XD.Base.LogOp.OpCMD("插入关系数据", command);
-                connection.Open();
-                command.ExecuteNonQuery();
-                connection.Close();
-            }
+            SQLiteConnection connection = new SQLiteConnection(this.ConnectionString);
+            string CmdText = "";
+            CmdText = @"INSERT  INTO T_Relation(BelongUGuid,InfoUGuid,InfoTableName) VALUES (@BelongUGuid,@InfoUGuid,@InfoTableName)";
+            SQLiteCommand command = new SQLiteCommand(CmdText, connection);
+            command.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));
+            command.Parameters.Add(new SQLiteParameter("@InfoUGuid", InfoUGuid));
+            command.Parameters.Add(new SQLiteParameter("@InfoTableName", InfoTableName));
+            XD.Base.LogOp.OpCMD("插入关系数据", command);
+            connection.Open();
+            command.ExecuteNonQuery();
+            connection.Close();
         }
 
         /// <summary>

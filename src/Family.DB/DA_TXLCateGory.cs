@@ -15,7 +15,6 @@ namespace Family.DB
     {
 
         #region GetEntity  获取唯一的
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Family.DB.Entity.DA_TXLCateGory GetEntity(string CateGuid)
         {
             var conn = new System.Data.SQLite.SQLiteConnection(ConnectionString);
@@ -49,7 +48,6 @@ namespace Family.DB
          插入
          */
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Insert(string CateGuid,
                                 string CateName,
                                 string BelongUGuid,
@@ -108,7 +106,6 @@ namespace Family.DB
          删除节点
          */
         #region Delete 删除节点与分类的连接
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Delete(string CateGuid)
         {
 
@@ -143,7 +140,6 @@ namespace Family.DB
          修改  重命名，  顺序号
          */
         #region Update 修改记录
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Update(string CateGuid, string CateName, int SortNum)
         {
 
@@ -179,7 +175,6 @@ namespace Family.DB
 
 
         #region Select 查询
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView Select(string BelongUGuid, string ParentCateGuid)
         {
             //
@@ -216,7 +211,6 @@ namespace Family.DB
         /// <param name="BelongUGuid"></param>
         /// <param name="ParentCateGuid"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool CheckCateNameIsExist(string CateName, string BelongUGuid, string ParentCateGuid)
         {
             //
@@ -241,7 +235,6 @@ namespace Family.DB
         #endregion
 
         #region CreatCateView
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView CreatCateView(string BelongUGuid, string ParentCateGuid)
         {
             var dt = new DataTable();

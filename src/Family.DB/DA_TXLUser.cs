@@ -15,7 +15,6 @@ namespace Family.DB
     {
 
         #region GetEntity  获取唯一的
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Family.DB.Entity.DA_TXLUser GetEntity(string IGuid)
         {
             var conn = new System.Data.SQLite.SQLiteConnection(ConnectionString);
@@ -47,7 +46,6 @@ namespace Family.DB
          插入
          */
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Insert(string CateGuid,                    //类别编号
                         string IGuid,                         //用户编号
                         string XianShiName,                 //显示名
@@ -149,7 +147,6 @@ namespace Family.DB
             conn.Close();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Insert(string CateGuid,                    //类别编号
                         string IGuid,                         //用户编号
                         string XianShiName,                 //显示名
@@ -213,7 +210,6 @@ namespace Family.DB
          删除节点
          */
         #region Delete 删除节点
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Delete(string IGuid)
         {
 
@@ -243,7 +239,6 @@ namespace Family.DB
          修改
          */
         #region Update 修改记录
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Update(string IGuid,                         //用户编号
                   string XianShiName,                 //显示名
                   string Sex,                      //z姓别
@@ -318,7 +313,6 @@ namespace Family.DB
         /*
          种类
          */
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView Select_CateGuid(string CateGuid)
         {
             //
@@ -350,7 +344,6 @@ namespace Family.DB
         /*
          选择    凡是所属用户为 根用户的用户
          */
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public DataView Select_BelongUGuid(string BelongUGuid)
         {
             //
@@ -385,7 +378,6 @@ namespace Family.DB
         #region 存在性检查
 
         //手机号是否已经存在
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool CheckMobileExist(string CateGuid,string Mobile )
         {
             //

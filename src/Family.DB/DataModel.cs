@@ -1,5 +1,3 @@
-#pragma warning restore 0169
-
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows;
