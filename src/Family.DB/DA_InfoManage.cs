@@ -19,29 +19,29 @@ namespace Family.DB
         /// </summary>
         public void Insert(string InfoGuid, string BelongUGuid, string CateGoryUGuid, string JH, string TM, string ZRZ, DateTime CWRQ, string Address, string YS, string BZ, string Status)
         {
-            SQLiteConnection a = new SQLiteConnection(ConnectionString);
-            String sb = "";
-            sb = @"INSERT INTO [DA_InfoManage] (InfoGuid,BelongUGuid,CateGoryUGuid,JH,TM,ZRZ,CWRQ,Address,YS,BZ,Status) 
+            SQLiteConnection conn = new SQLiteConnection(ConnectionString);
+            String sql = "";
+            sql = @"INSERT INTO [DA_InfoManage] (InfoGuid,BelongUGuid,CateGoryUGuid,JH,TM,ZRZ,CWRQ,Address,YS,BZ,Status) 
                     VALUES (:InfoGuid,:BelongUGuid,:CateGoryUGuid,:JH,:TM,:ZRZ,:CWRQ,:Address,:YS,:BZ,:Status)";
 
 
-            SQLiteCommand c = new SQLiteCommand(sb, a);
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
 
-            c.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
-            c.Parameters.Add(new SQLiteParameter(":BelongUGuid", BelongUGuid));
-            c.Parameters.Add(new SQLiteParameter(":CateGoryUGuid", CateGoryUGuid));
-            c.Parameters.Add(new SQLiteParameter(":JH", JH));
-            c.Parameters.Add(new SQLiteParameter(":TM", TM));
-            c.Parameters.Add(new SQLiteParameter(":ZRZ", ZRZ));
-            c.Parameters.Add(new SQLiteParameter(":CWRQ", CWRQ));
-            c.Parameters.Add(new SQLiteParameter(":Address", Address));
-            c.Parameters.Add(new SQLiteParameter(":YS", YS));
-            c.Parameters.Add(new SQLiteParameter(":BZ", BZ));
-            c.Parameters.Add(new SQLiteParameter(":Status", Status));
-            LogOp.OpCMD("保存档案信息", c);
-            a.Open();
-            c.ExecuteNonQuery();
-            a.Close();
+            cmd.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
+            cmd.Parameters.Add(new SQLiteParameter(":BelongUGuid", BelongUGuid));
+            cmd.Parameters.Add(new SQLiteParameter(":CateGoryUGuid", CateGoryUGuid));
+            cmd.Parameters.Add(new SQLiteParameter(":JH", JH));
+            cmd.Parameters.Add(new SQLiteParameter(":TM", TM));
+            cmd.Parameters.Add(new SQLiteParameter(":ZRZ", ZRZ));
+            cmd.Parameters.Add(new SQLiteParameter(":CWRQ", CWRQ));
+            cmd.Parameters.Add(new SQLiteParameter(":Address", Address));
+            cmd.Parameters.Add(new SQLiteParameter(":YS", YS));
+            cmd.Parameters.Add(new SQLiteParameter(":BZ", BZ));
+            cmd.Parameters.Add(new SQLiteParameter(":Status", Status));
+            LogOp.OpCMD("保存档案信息", cmd);
+            conn.Open();
+            cmd.ExecuteNonQuery();
+            conn.Close();
         }
         #endregion
 
@@ -51,23 +51,23 @@ namespace Family.DB
         /// </summary>
         public void Update(string InfoGuid, string CateGoryUGuid, string TM, string ZRZ, DateTime CWRQ, string Address, string YS, string BZ,string Status)
         {
-            SQLiteConnection a = new SQLiteConnection(ConnectionString);
-            String sb = "";
-            sb = @"Update [DA_InfoManage] set CateGoryUGuid=:CateGoryUGuid,TM=:TM,ZRZ=:ZRZ,CWRQ=:CWRQ,Address=:Address,YS=:YS,BZ=:BZ,Status=:Status
+            SQLiteConnection conn = new SQLiteConnection(ConnectionString);
+            String sql = "";
+            sql = @"Update [DA_InfoManage] set CateGoryUGuid=:CateGoryUGuid,TM=:TM,ZRZ=:ZRZ,CWRQ=:CWRQ,Address=:Address,YS=:YS,BZ=:BZ,Status=:Status
                    where InfoGuid=:InfoGuid";
-            SQLiteCommand c = new SQLiteCommand(sb, a);
-            c.Parameters.Add(new SQLiteParameter(":CateGoryUGuid", CateGoryUGuid));
-            c.Parameters.Add(new SQLiteParameter(":TM", TM));
-            c.Parameters.Add(new SQLiteParameter(":ZRZ", ZRZ));
-            c.Parameters.Add(new SQLiteParameter(":CWRQ", CWRQ));
-            c.Parameters.Add(new SQLiteParameter(":Address", Address));
-            c.Parameters.Add(new SQLiteParameter(":YS", YS));
-            c.Parameters.Add(new SQLiteParameter(":BZ", BZ));
-            c.Parameters.Add(new SQLiteParameter(":Status", Status));
-            c.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
-            a.Open();
-            c.ExecuteNonQuery();
-            a.Close();
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.Parameters.Add(new SQLiteParameter(":CateGoryUGuid", CateGoryUGuid));
+            cmd.Parameters.Add(new SQLiteParameter(":TM", TM));
+            cmd.Parameters.Add(new SQLiteParameter(":ZRZ", ZRZ));
+            cmd.Parameters.Add(new SQLiteParameter(":CWRQ", CWRQ));
+            cmd.Parameters.Add(new SQLiteParameter(":Address", Address));
+            cmd.Parameters.Add(new SQLiteParameter(":YS", YS));
+            cmd.Parameters.Add(new SQLiteParameter(":BZ", BZ));
+            cmd.Parameters.Add(new SQLiteParameter(":Status", Status));
+            cmd.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
+            conn.Open();
+            cmd.ExecuteNonQuery();
+            conn.Close();
         }
         #endregion
 
@@ -77,15 +77,15 @@ namespace Family.DB
         /// </summary>
         public void Delete(string InfoGuid)
         {
-            SQLiteConnection a = new SQLiteConnection(ConnectionString);
-            String sb = "";
-            sb = @"delete from DA_InfoManage   
+            SQLiteConnection conn = new SQLiteConnection(ConnectionString);
+            String sql = "";
+            sql = @"delete from DA_InfoManage   
                    where InfoGuid=:InfoGuid";
-            SQLiteCommand c = new SQLiteCommand(sb, a);
-            c.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
-            a.Open();
-            c.ExecuteNonQuery();
-            a.Close();
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
+            conn.Open();
+            cmd.ExecuteNonQuery();
+            conn.Close();
         }
         #endregion
 
@@ -95,17 +95,17 @@ namespace Family.DB
         /// </summary>
         public String SelectTopJH(string CateGoryUGuid)
         {
-            SQLiteConnection a = new SQLiteConnection(ConnectionString);
-            String sb = "";
-            sb = @"SELECT JH FROM DA_InfoManage
+            SQLiteConnection conn = new SQLiteConnection(ConnectionString);
+            String sql = "";
+            sql = @"SELECT JH FROM DA_InfoManage
                     WHERE Status='正常'  AND  CateGoryUGuid=:CateGoryUGuid AND SUBSTR(JH,1,4)=cast((strftime('%Y', 'now','localtime'))AS Text)  
                     ORDER BY cast(JH as int) DESC  limit 1";
-            SQLiteCommand b = new SQLiteCommand(sb, a);
-            b.Parameters.Add(new SQLiteParameter(":CateGoryUGuid", CateGoryUGuid));
-            SQLiteDataAdapter c = new SQLiteDataAdapter(b);
-            DataTable d = new DataTable();
-            c.Fill(d);
-            DataView dv = d.DefaultView;
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.Parameters.Add(new SQLiteParameter(":CateGoryUGuid", CateGoryUGuid));
+            SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
+            DataTable dt = new DataTable();
+            da.Fill(dt);
+            DataView dv = dt.DefaultView;
             if (dv.Count > 0)
             {
                 return dv[0][0].ToString();
@@ -122,9 +122,9 @@ namespace Family.DB
         /// </summary>
         public DataView SelectInfo(String CateGoryUGuid, String TM, String BeiginDate, String EndDate, string BZ, string UGuid, String JTCY, String Status)
         {
-            SQLiteConnection a = new SQLiteConnection(ConnectionString);
-            String sb = "";
-            sb = @"SELECT 'H'||InfoGuid  InfoGuid
+            SQLiteConnection conn = new SQLiteConnection(ConnectionString);
+            String sql = "";
+            sql = @"SELECT 'H'||InfoGuid  InfoGuid
                         ,BelongUGuid
                         ,CateGoryName
                         ,JH
@@ -173,21 +173,21 @@ namespace Family.DB
 
             if (CateGoryUGuid != "" && CateGoryUGuid != "00000000-0000-0000-0000-000000000000")
             {
-                sb = sb + @" And p.CateGoryUGuid=:CateGoryUGuid";
+                sql = sql + @" And p.CateGoryUGuid=:CateGoryUGuid";
             }
             if (TM != "")
             {
                 TM = TM.Replace(" ", "");
-                sb = sb + @" AND (REPLACE(PINYIN(TM),' ','') LIKE :TM || '%' 
+                sql = sql + @" AND (REPLACE(PINYIN(TM),' ','') LIKE :TM || '%' 
                      OR j.name LIKE :TM || '%' OR p.JH LIKE '%' || :TM || '%')";
             }
             if (BeiginDate != "")
             {
-                sb = sb + @" And p.CWRQ>=:BeiginDate";
+                sql = sql + @" And p.CWRQ>=:BeiginDate";
             }
             if (EndDate != "")
             {
-                sb = sb + @" And p.CWRQ<=:EndDate";
+                sql = sql + @" And p.CWRQ<=:EndDate";
             }
             #endregion
 
@@ -203,47 +203,47 @@ namespace Family.DB
                 {
                     inList += (i > 0 ? "," : "") + ":JM" + i;
                 }
-                sb = sb + @" And (p.InfoGuid in (select DangAnGuid  from DA_JiBenRenKou where JM in (" + inList + ")))";
+                sql = sql + @" And (p.InfoGuid in (select DangAnGuid  from DA_JiBenRenKou where JM in (" + inList + ")))";
             }
             #endregion
 
             if (Status != "")
             {
-                sb = sb + @" And p.Status=:Status";
+                sql = sql + @" And p.Status=:Status";
             }
 
-            sb = sb + @" Order By p.CWRQ DESC,p.JH DESC,j.SortCode ASC  ) b Group By InfoGuid  Order By b.SortCode";
+            sql = sql + @" Order By p.CWRQ DESC,p.JH DESC,j.SortCode ASC  ) b Group By InfoGuid  Order By b.SortCode";
 
-            SQLiteCommand c = new SQLiteCommand(sb, a);
-            c.Parameters.Add(new SQLiteParameter(":UGuid", UGuid));
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.Parameters.Add(new SQLiteParameter(":UGuid", UGuid));
             if (CateGoryUGuid != "")
             {
-                c.Parameters.Add(new SQLiteParameter(":CateGoryUGuid", CateGoryUGuid));
+                cmd.Parameters.Add(new SQLiteParameter(":CateGoryUGuid", CateGoryUGuid));
             }
             if (TM != "")
             {
-                c.Parameters.Add(new SQLiteParameter(":TM", TM));
+                cmd.Parameters.Add(new SQLiteParameter(":TM", TM));
             }
             if (BeiginDate != "")
             {
-                c.Parameters.Add(new SQLiteParameter(":BeiginDate", BeiginDate));
+                cmd.Parameters.Add(new SQLiteParameter(":BeiginDate", BeiginDate));
             }
             if (EndDate != "")
             {
-                c.Parameters.Add(new SQLiteParameter(":EndDate", EndDate));
+                cmd.Parameters.Add(new SQLiteParameter(":EndDate", EndDate));
             }
             for (int i = 0; i < jms.Length; i++)
             {
-                c.Parameters.Add(new SQLiteParameter(":JM" + i, jms[i]));
+                cmd.Parameters.Add(new SQLiteParameter(":JM" + i, jms[i]));
             }
             if (Status != "")
             {
-                c.Parameters.Add(new SQLiteParameter(":Status", Status));
+                cmd.Parameters.Add(new SQLiteParameter(":Status", Status));
             }
-            SQLiteDataAdapter b = new SQLiteDataAdapter(c);
-            DataTable d = new DataTable();
-            b.Fill(d);
-            return d.DefaultView;
+            SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
+            DataTable dt = new DataTable();
+            da.Fill(dt);
+            return dt.DefaultView;
         }
         #endregion
 
@@ -253,21 +253,21 @@ namespace Family.DB
         /// </summary>
         public Int32 SelectJC(string UGuid)
         {
-            SQLiteConnection a = new SQLiteConnection(ConnectionString);
-            String sb = "";
-            sb = @"SELECT SUM(IFNULL(JC,0)) AS JC FROM
+            SQLiteConnection conn = new SQLiteConnection(ConnectionString);
+            String sql = "";
+            sql = @"SELECT SUM(IFNULL(JC,0)) AS JC FROM
                     ( 
                      SELECT   count(*) as JC FROM DA_InfoManage 
                      WHERE Status='正常' AND (BelongUGuid =:UGuid OR perm(BelongUGuid)=1)";
-            sb = sb + @"  )";
+            sql = sql + @"  )";
 
 
-            SQLiteCommand b = new SQLiteCommand(sb, a);
-            b.Parameters.Add(new SQLiteParameter(":UGuid", UGuid));
-            SQLiteDataAdapter c = new SQLiteDataAdapter(b);
-            DataTable d = new DataTable();
-            c.Fill(d);
-            DataView dv = d.DefaultView;
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.Parameters.Add(new SQLiteParameter(":UGuid", UGuid));
+            SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
+            DataTable dt = new DataTable();
+            da.Fill(dt);
+            DataView dv = dt.DefaultView;
             if (dv.Count > 0) return Convert.ToInt32(dv[0][0]); else return 0;
 
         }
@@ -279,16 +279,16 @@ namespace Family.DB
         /// </summary>
         public Int32 SelectDangAnCount(string UGuid)
         {
-            SQLiteConnection a = new SQLiteConnection(ConnectionString);
-            String sb = "";
-            sb = @"SELECT COUNT(*)  FROM DA_InfoManage 
+            SQLiteConnection conn = new SQLiteConnection(ConnectionString);
+            String sql = "";
+            sql = @"SELECT COUNT(*)  FROM DA_InfoManage 
                     WHERE Status='正常' AND  BelongUGuid=:UGuid";
-            SQLiteCommand b = new SQLiteCommand(sb, a);
-            b.Parameters.Add(new SQLiteParameter(":UGuid", UGuid));
-            SQLiteDataAdapter c = new SQLiteDataAdapter(b);
-            DataTable d = new DataTable();
-            c.Fill(d);
-            DataView dv = d.DefaultView;
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.Parameters.Add(new SQLiteParameter(":UGuid", UGuid));
+            SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
+            DataTable dt = new DataTable();
+            da.Fill(dt);
+            DataView dv = dt.DefaultView;
             if (dv.Count > 0) return Convert.ToInt32(dv[0][0]); else return 0;
         }
         #endregion
@@ -300,25 +300,25 @@ namespace Family.DB
         /// </summary>
         public Entity.DA_InfoManage GetEntity(String InfoGuid)
         {
-            SQLiteConnection a = new SQLiteConnection(ConnectionString);
-            String sb = "";
-            Entity.DA_InfoManage f = new Entity.DA_InfoManage();
-            sb = @"SELECT 
+            SQLiteConnection conn = new SQLiteConnection(ConnectionString);
+            String sql = "";
+            Entity.DA_InfoManage entity = new Entity.DA_InfoManage();
+            sql = @"SELECT 
                         InfoGuid,BelongUGuid,CateGoryUGuid,JH,TM,ZRZ,CWRQ,Address,YS,BZ,Status 
                 FROM DA_InfoManage  
                 WHERE 1=1 AND InfoGuid=:InfoGuid";
-            SQLiteCommand c = new SQLiteCommand(sb, a);
-            c.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
+            SQLiteCommand cmd = new SQLiteCommand(sql, conn);
+            cmd.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
 
-            SQLiteDataAdapter b = new SQLiteDataAdapter(c);
-            DataTable d = new DataTable();
-            b.Fill(d);
-            DataView dv = d.DefaultView;
+            SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);
+            DataTable dt = new DataTable();
+            da.Fill(dt);
+            DataView dv = dt.DefaultView;
             if (dv.Count > 0)
             {
-                f = Common.ConvertEntity<Entity.DA_InfoManage>(dv[0]);
+                entity = Common.ConvertEntity<Entity.DA_InfoManage>(dv[0]);
             }
-            return f;
+            return entity;
         }
         #endregion
 

@@ -23,9 +23,9 @@ namespace Family.DB
 
             Mycmd.Parameters.Add(new SQLiteParameter("IGuid", IGuid));
             Family.DB.Entity.DA_Papers   DA_Papers =  new Family.DB.Entity.DA_Papers (); 
-            SQLiteDataAdapter ina = new SQLiteDataAdapter(Mycmd);
+            SQLiteDataAdapter da = new SQLiteDataAdapter(Mycmd);
             DataTable dt = new DataTable();
-            ina.Fill(dt);
+            da.Fill(dt);
 
             DataView dv = dt.DefaultView;
             if (dv.Count > 0)
@@ -48,9 +48,9 @@ namespace Family.DB
             SQLiteCommand Mycmd = new SQLiteCommand(sqlstr, Myconn);
 
             Mycmd.Parameters.Add(new SQLiteParameter("CateGuid", CateGuid));
-            SQLiteDataAdapter ina = new SQLiteDataAdapter(Mycmd);
+            SQLiteDataAdapter da = new SQLiteDataAdapter(Mycmd);
             DataTable dt = new DataTable();
-            ina.Fill (dt);
+            da.Fill (dt);
             return dt.DefaultView;
         }
 
@@ -69,9 +69,9 @@ namespace Family.DB
             SQLiteCommand Mycmd = new SQLiteCommand(sqlstr, Myconn);
 
             Mycmd.Parameters.Add(new SQLiteParameter("BelongUGuid", BelongUGuid));
-            SQLiteDataAdapter ina = new SQLiteDataAdapter(Mycmd);
+            SQLiteDataAdapter da = new SQLiteDataAdapter(Mycmd);
             DataTable dt = new DataTable();
-            ina.Fill(dt);
+            da.Fill(dt);
             return dt.DefaultView;
         }
 

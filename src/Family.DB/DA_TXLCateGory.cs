@@ -22,20 +22,20 @@ namespace Family.DB
             cmdText = "  SELECT * ";
             cmdText += " FROM [DA_TXLCateGory] ";
             cmdText += "  where IsExist=1 and CateGuid=@CateGuid ";
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
 
-            var a = new Family.DB.Entity.DA_TXLCateGory();
-            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var entity = new Family.DB.Entity.DA_TXLCateGory();
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             var dt = new DataTable();
             da.Fill(dt);
             var dv = dt.DefaultView;
             if (dv.Count > 0)
             {
                 //dt 装进 实体
-                a = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_TXLCateGory>(dv[0]);
+                entity = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_TXLCateGory>(dv[0]);
             }
-            return a;
+            return entity;
 
         }
         #endregion
@@ -77,20 +77,20 @@ namespace Family.DB
             cmdText += " )";
 
             //
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
 
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
             //
 
-            XD.Base.LogOp.OpCMD("创建了一个通讯录类别", cmdou);
+            XD.Base.LogOp.OpCMD("创建了一个通讯录类别", cmd);
             //
 
             conn.Open();
-            cmdou.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             //
             conn.Close();
 
@@ -117,13 +117,13 @@ namespace Family.DB
             cmdText = " delete from [DA_TXLCateGory] ";
             cmdText += " where CateGuid=@CateGuid ";
             //
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
             //
-            XD.Base.LogOp.OpCMD("删除了一个通讯录类别", cmdou);
+            XD.Base.LogOp.OpCMD("删除了一个通讯录类别", cmd);
             //
             conn.Open();
-            cmdou.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             //
             conn.Close();
    
@@ -156,16 +156,16 @@ namespace Family.DB
             cmdText += " where CateGuid=@CateGuid ";
 
             //
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
 
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
             //
-            XD.Base.LogOp.OpCMD("修改了一个通讯录类别", cmdou);
+            XD.Base.LogOp.OpCMD("修改了一个通讯录类别", cmd);
             //
             conn.Open();
-            cmdou.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             //
             conn.Close();
 
@@ -188,12 +188,12 @@ namespace Family.DB
             cmdText += " where BelongUGuid=@BelongUGuid and ParentCateGuid=@ParentCateGuid ";
             cmdText += " order by SortNum ";
 
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
 
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
 
-            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             var dt = new DataTable();
             //
             da.Fill(dt);
@@ -221,11 +221,11 @@ namespace Family.DB
             cmdText = " SELECT *  ";
             cmdText += " FROM [DA_TXLCateGory] ";
             cmdText += " where CateName=@CateName and BelongUGuid=@BelongUGuid and ParentCateGuid=@ParentCateGuid ";
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
-            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateName", CateName));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ParentCateGuid", ParentCateGuid));
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             var dt = new DataTable();
             //
             da.Fill(dt);

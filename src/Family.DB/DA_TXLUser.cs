@@ -22,19 +22,19 @@ namespace Family.DB
             cmdText = "  SELECT * ";
             cmdText += " from [DA_TXLUser] ";
             cmdText += "  where IGuid=@IGuid ";
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
-            var a = new Family.DB.Entity.DA_TXLUser();
-            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
+            var entity = new Family.DB.Entity.DA_TXLUser();
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             var dt = new DataTable();
             da.Fill(dt);
             var dv = dt.DefaultView;
             if (dv.Count > 0)
             {
                 //dt 装进 实体
-                a = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_TXLUser>(dv[0]);
+                entity = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_TXLUser>(dv[0]);
             }
-            return a;
+            return entity;
         }
         #endregion
 
@@ -117,32 +117,32 @@ namespace Family.DB
             cmdText += " )";
 
             //
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
             //
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@XianShiName", XianShiName));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Sex", Sex));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Mobile", Mobile));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ZhiWu", ZhiWu));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTDianhua", JiaTDianhua));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTAddress", JiaTAddress));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTPostCode", JiaTPostCode));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsDianhua", GongsDianhua));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsAddress", GongsAddress));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsPostCode", GongsPostCode));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@EMail", EMail));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@QQNumber", QQNumber));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@WeiXinNumber", WeiXinNumber));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BirthDay", BirthDay));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@UploadDT", UploadDT));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@XianShiName", XianShiName));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Sex", Sex));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Mobile", Mobile));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ZhiWu", ZhiWu));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTDianhua", JiaTDianhua));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTAddress", JiaTAddress));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTPostCode", JiaTPostCode));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsDianhua", GongsDianhua));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsAddress", GongsAddress));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsPostCode", GongsPostCode));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@EMail", EMail));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@QQNumber", QQNumber));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@WeiXinNumber", WeiXinNumber));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BirthDay", BirthDay));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@UploadDT", UploadDT));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
             //
-            XD.Base.LogOp.OpCMD("创建了一个用户", cmdou);
+            XD.Base.LogOp.OpCMD("创建了一个用户", cmd);
             //
             conn.Open();
-            cmdou.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             //
             conn.Close();
         }
@@ -183,21 +183,21 @@ namespace Family.DB
             cmdText += " @SortNum, ";
             cmdText += " @BelongUGuid ";
             cmdText += " )";
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
             //
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@XianShiName", XianShiName));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@XianShiName", XianShiName));
             //
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Mobile", Mobile));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Mobile", Mobile));
             //
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@UploadDT", UploadDT));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@UploadDT", UploadDT));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@SortNum", SortNum));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
             //
 
             conn.Open();
-            cmdou.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             //
             conn.Close();
         }
@@ -221,13 +221,13 @@ namespace Family.DB
             cmdText = " delete from [DA_TXLUser] ";
             cmdText += " where IGuid=@IGuid ";
             //
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
             //
-            XD.Base.LogOp.OpCMD("删除了一个用户", cmdou);
+            XD.Base.LogOp.OpCMD("删除了一个用户", cmd);
             //
             conn.Open();
-            cmdou.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             //
             conn.Close();
         }
@@ -280,29 +280,29 @@ namespace Family.DB
             //
 
             //
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
             //
 
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@XianShiName", XianShiName));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Sex", Sex));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Mobile", Mobile));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ZhiWu", ZhiWu));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTDianhua", JiaTDianhua));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTAddress", JiaTAddress));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTPostCode", JiaTPostCode));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsDianhua", GongsDianhua));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsAddress", GongsAddress));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsPostCode", GongsPostCode));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@EMail", EMail));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@QQNumber", QQNumber));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@WeiXinNumber", WeiXinNumber));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BirthDay", BirthDay));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@XianShiName", XianShiName));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Sex", Sex));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Mobile", Mobile));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ZhiWu", ZhiWu));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTDianhua", JiaTDianhua));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTAddress", JiaTAddress));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@JiaTPostCode", JiaTPostCode));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsDianhua", GongsDianhua));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsAddress", GongsAddress));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@GongsPostCode", GongsPostCode));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@EMail", EMail));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@QQNumber", QQNumber));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@WeiXinNumber", WeiXinNumber));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BirthDay", BirthDay));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@IGuid", IGuid));
             //
-            XD.Base.LogOp.OpCMD("修改了一个通讯录用户", cmdou);
+            XD.Base.LogOp.OpCMD("修改了一个通讯录用户", cmd);
             //
             conn.Open();
-            cmdou.ExecuteNonQuery();
+            cmd.ExecuteNonQuery();
             //
             conn.Close();
         }
@@ -326,11 +326,11 @@ namespace Family.DB
             cmdText += " where CateGuid=@CateGuid ";
             cmdText += " order by SortNum ";
 
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
 
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
 
-            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             var dt = new DataTable();
             //
             da.Fill(dt);
@@ -357,11 +357,11 @@ namespace Family.DB
             cmdText += " where BelongUGuid=@BelongUGuid ";
             cmdText += " order by SortNum ";
 
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
 
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
 
-            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             var dt = new DataTable();
             //
             da.Fill(dt);
@@ -388,10 +388,10 @@ namespace Family.DB
             cmdText = " SELECT *  ";
             cmdText += " FROM [DA_TXLUser] ";
             cmdText += " where CateGuid=@CateGuid and Mobile=@Mobile ";
-            var cmdou = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
-            cmdou.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Mobile", Mobile));
-            var da = new System.Data.SQLite.SQLiteDataAdapter(cmdou);
+            var cmd = new System.Data.SQLite.SQLiteCommand(cmdText, conn);
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@CateGuid", CateGuid));
+            cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@Mobile", Mobile));
+            var da = new System.Data.SQLite.SQLiteDataAdapter(cmd);
             var dt = new DataTable();
             //
             da.Fill(dt);

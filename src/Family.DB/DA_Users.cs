@@ -34,7 +34,7 @@ namespace Family.DB
             oCmd.Parameters.Add(new SQLiteParameter("@UGuid", UGuid));
             #endregion               
 
-            Family.DB.Entity.DA_Users oDA_TypeModel = new Family.DB.Entity.DA_Users();
+            Family.DB.Entity.DA_Users oDA_UsersModel = new Family.DB.Entity.DA_Users();
 
             SQLiteDataAdapter oDataAdapter = new SQLiteDataAdapter(oCmd);
             DataTable dt = new DataTable();
@@ -43,10 +43,10 @@ namespace Family.DB
 
             if (dv.Count > 0)
             {
-                oDA_TypeModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_Users>(dv[0]);
+                oDA_UsersModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_Users>(dv[0]);
             }
 
-            return oDA_TypeModel;
+            return oDA_UsersModel;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Family.DB
             oCmd.Parameters.Add(new SQLiteParameter("@LoginId", LoginId));
             #endregion
 
-            Family.DB.Entity.DA_Users oDA_TypeModel = new Family.DB.Entity.DA_Users();
+            Family.DB.Entity.DA_Users oDA_UsersModel = new Family.DB.Entity.DA_Users();
 
             SQLiteDataAdapter oDataAdapter = new SQLiteDataAdapter(oCmd);
             DataTable dt = new DataTable();
@@ -80,10 +80,10 @@ namespace Family.DB
 
             if (dv.Count > 0)
             {
-                oDA_TypeModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_Users>(dv[0]);
+                oDA_UsersModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_Users>(dv[0]);
             }
 
-            return oDA_TypeModel;
+            return oDA_UsersModel;
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace Family.DB
             oCmd.Parameters.Add(new SQLiteParameter("@Passwrd", Passwrd));
             #endregion
 
-            Family.DB.Entity.DA_Users oDA_TypeModel = new Family.DB.Entity.DA_Users();
+            Family.DB.Entity.DA_Users oDA_UsersModel = new Family.DB.Entity.DA_Users();
             SQLiteDataAdapter oDataAdapter = new SQLiteDataAdapter(oCmd);
 
             DataTable dt = new DataTable();
@@ -121,10 +121,10 @@ namespace Family.DB
 
              if (dv.Count > 0)
              {
-                 oDA_TypeModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_Users>(dv[0]);
+                 oDA_UsersModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_Users>(dv[0]);
              }
 
-             return oDA_TypeModel;
+             return oDA_UsersModel;
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace Family.DB
             oCmd.Parameters.Add(new SQLiteParameter("@IGuid", IGuid));
             #endregion     
 
-            Family.DB.Entity.DA_ZuoPinWenZhai oDA_TypeModel = new Family.DB.Entity.DA_ZuoPinWenZhai();
+            Family.DB.Entity.DA_ZuoPinWenZhai oDA_ZuoPinWenZhaiModel = new Family.DB.Entity.DA_ZuoPinWenZhai();
 
             SQLiteDataAdapter oDataAdapter = new SQLiteDataAdapter(oCmd);
             DataTable dt = new DataTable();
@@ -43,10 +43,10 @@ namespace Family.DB
 
             if (dv.Count > 0)
             {
-                oDA_TypeModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_ZuoPinWenZhai>(dv[0]);
+                oDA_ZuoPinWenZhaiModel = XD.Base.Common.ConvertEntity<Family.DB.Entity.DA_ZuoPinWenZhai>(dv[0]);
             }
 
-            return oDA_TypeModel;
+            return oDA_ZuoPinWenZhaiModel;
         }
 
 
