@@ -3,6 +3,7 @@ using System.Data.SQLite;
 using System.Data;
 using Family.DB.Entity;
 using XD.Base;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -28,7 +29,7 @@ namespace Family.DB
             cmd.ExecuteNonQuery();
             conn.Close();
 
-            new DA_AlterLst().Insert("DA_Codes", IGuid, 1);
+            new DA_AlterLst().Insert("DA_Codes", IGuid, (int)enumOpType.Add);
         }
 
         /// <summary>
@@ -47,7 +48,7 @@ namespace Family.DB
             cmd.ExecuteNonQuery();
             conn.Close();
 
-            new DA_AlterLst().Insert("DA_Codes", IGuid, -1);
+            new DA_AlterLst().Insert("DA_Codes", IGuid, (int)enumOpType.Del);
         }
 
         /// <summary>
@@ -71,7 +72,7 @@ namespace Family.DB
             cmd.ExecuteNonQuery();
             conn.Close();
 
-            new DA_AlterLst().Insert("DA_Codes", IGuid, 1);
+            new DA_AlterLst().Insert("DA_Codes", IGuid, (int)enumOpType.Add);
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Data.SQLite;
 using System.Data;
 using Family.DB.Entity;
 using XD.Base;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -81,7 +82,7 @@ namespace Family.DB
             cmd.ExecuteNonQuery();
             conn.Close();
 
-            new DA_AlterLst().Insert("DA_Collect", IGuid, -1);
+            new DA_AlterLst().Insert("DA_Collect", IGuid, (int)enumOpType.Del);
 
             new DA_Attah().Delete_BusinessID(IGuid);
         }
@@ -112,7 +113,7 @@ namespace Family.DB
             cmd.ExecuteNonQuery();
             conn.Close();
 
-            new DA_AlterLst().Insert("DA_Collect", IGuid, 1);
+            new DA_AlterLst().Insert("DA_Collect", IGuid, (int)enumOpType.Add);
         }
 
         /// <summary>
@@ -148,7 +149,7 @@ namespace Family.DB
             cmd.ExecuteNonQuery();
             conn.Close();
 
-            new DA_AlterLst().Insert("DA_Collect", IGuid, 1);
+            new DA_AlterLst().Insert("DA_Collect", IGuid, (int)enumOpType.Add);
         }
     }
 }

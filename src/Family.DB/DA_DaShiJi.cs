@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Family.DB.Entity;
 using System.Data.SQLite;
 using XD.Base;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -57,7 +58,7 @@ namespace Family.DB
                 comm.ExecuteNonQuery();
                 conn.Close();
                 //修改记录
-                new DA_AlterLst().Insert("DA_DaShiJi", IGuid, 1);
+                new DA_AlterLst().Insert("DA_DaShiJi", IGuid, (int)enumOpType.Add);
             }
         }
         /// <summary>
@@ -76,7 +77,7 @@ namespace Family.DB
                 comm.ExecuteNonQuery();
                 conn.Close();
                 //修改记录
-                new DA_AlterLst().Insert("DA_DaShiJi", IGuid, -1);
+                new DA_AlterLst().Insert("DA_DaShiJi", IGuid, (int)enumOpType.Del);
                 new DA_Attah().Delete_BusinessID(IGuid);
             }
         }
@@ -102,7 +103,7 @@ namespace Family.DB
                 comm.ExecuteNonQuery();
                 conn.Close();
                 //修改记录
-                new DA_AlterLst().Insert("DA_DaShiJi", IGuid, 1);
+                new DA_AlterLst().Insert("DA_DaShiJi", IGuid, (int)enumOpType.Add);
             }
         }
         /// <summary>

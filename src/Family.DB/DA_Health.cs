@@ -2,6 +2,7 @@ using XD.Base;
 using System;
 using System.Data;
 using System.Data.SQLite;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -93,7 +94,7 @@ ORDER BY CateGuid,JCDateTime,UploadDT DESC
             myCommand.ExecuteNonQuery();
             myConnection.Close();
 
-            new DA_AlterLst().Insert(Common.TypeGuid.DC_Delete, IGuid, -1);
+            new DA_AlterLst().Insert(Common.TypeGuid.DC_Delete, IGuid, (int)enumOpType.Del);
 
             #region 删除其下的附件
             new DA_Attah().Delete_BusinessID(IGuid);
@@ -130,7 +131,7 @@ ORDER BY CateGuid,JCDateTime,UploadDT DESC
             myCommand.ExecuteNonQuery();
             myConnection.Close();
 
-            new DA_AlterLst().Insert(Common.TypeGuid.DC_Insert, IGuid, 1);
+            new DA_AlterLst().Insert(Common.TypeGuid.DC_Insert, IGuid, (int)enumOpType.Add);
         }
 
         public void Update(string IGuid, string CateGuid, string CYName, string JianYaoXinXi, string JianChaXiangMu, DateTime JCDateTime, string JCAddress, string JCResult, string ZhiLiaoQK, decimal Price, int SortNum)
@@ -160,7 +161,7 @@ ORDER BY CateGuid,JCDateTime,UploadDT DESC
             myCommand.ExecuteNonQuery();
             myConnection.Close();
 
-            new DA_AlterLst().Insert(Common.TypeGuid.DC_Insert, IGuid, 1);
+            new DA_AlterLst().Insert(Common.TypeGuid.DC_Insert, IGuid, (int)enumOpType.Add);
         }
     }
 }

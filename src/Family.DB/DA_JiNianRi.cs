@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using XD.Base;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -96,7 +97,7 @@ namespace Family.DB
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
                 DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JiNianRi", IGuid, 1);
+                al.Insert("DA_JiNianRi", IGuid, (int)enumOpType.Add);
             }
         }
         public void Delete(String IGuid)
@@ -116,7 +117,7 @@ namespace Family.DB
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
                 DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JiNianRi", IGuid, -1);
+                al.Insert("DA_JiNianRi", IGuid, (int)enumOpType.Del);
   
             DA_Attah da_attah = new DA_Attah();
             da_attah.Delete_BusinessID(IGuid);
@@ -155,7 +156,7 @@ namespace Family.DB
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
                 DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JiNianRi", IGuid, 1);
+                al.Insert("DA_JiNianRi", IGuid, (int)enumOpType.Add);
 
             }
         }

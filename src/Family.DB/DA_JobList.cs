@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SQLite;
 using XD.Base;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -89,7 +90,7 @@ namespace Family.DB
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
                 DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JobList", IGuid, -1);
+                al.Insert("DA_JobList", IGuid, (int)enumOpType.Del);
   
             DA_Attah da_attah = new DA_Attah();
             da_attah.Delete_BusinessID(IGuid);
@@ -179,7 +180,7 @@ namespace Family.DB
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
                 DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JobList", IGuid, 1);
+                al.Insert("DA_JobList", IGuid, (int)enumOpType.Add);
             }
         }
         public void Update(String IGuid,String JobUGuid,String GongzuoDanWei,DateTime FromDateTime,DateTime ToDateTime,String Address,String ZhiWu,String BeiZhu,Int32 SortNum)
@@ -221,7 +222,7 @@ namespace Family.DB
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
                 DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JobList", IGuid, 1);
+                al.Insert("DA_JobList", IGuid, (int)enumOpType.Add);
 
             }
         }

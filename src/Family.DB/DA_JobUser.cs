@@ -4,6 +4,7 @@ using Family.DB.Entity;
 using System.Data.SQLite;
 using System.Data;
 using System.Windows.Forms;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -45,7 +46,7 @@ namespace Family.DB
             con.Open();
             cmd.ExecuteNonQuery();
             con.Close();
-            new DA_AlterLst().Insert("DA_JobUser", JobUGuid, 1);
+            new DA_AlterLst().Insert("DA_JobUser", JobUGuid, (int)enumOpType.Add);
 
         }
         public void Delete(string JobUGuid)
@@ -59,7 +60,7 @@ namespace Family.DB
             con.Open();
             cmd.ExecuteNonQuery();
             con.Close();
-            new DA_AlterLst().Insert("DA_JobUser", JobUGuid, -1);
+            new DA_AlterLst().Insert("DA_JobUser", JobUGuid, (int)enumOpType.Del);
         }
         public void Update(string JobUGuid, string JobUserName,string ChengHu, int SortNum)
         {
@@ -75,7 +76,7 @@ namespace Family.DB
             con.Open();
             cmd.ExecuteNonQuery();
             con.Close();
-            new DA_AlterLst().Insert("DA_JobUser", JobUGuid, 1);
+            new DA_AlterLst().Insert("DA_JobUser", JobUGuid, (int)enumOpType.Add);
 
         }
         public DataView Select(string BelongUGuid)

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using Family.DB.Entity;
 using System.Data.SQLite;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -56,7 +57,7 @@ namespace Family.DB
             objconn.Close();
 
             DA_AlterLst objDA_AlterLst = new DA_AlterLst();
-            objDA_AlterLst.Insert("DA_LiCai", IGuid, 1);
+            objDA_AlterLst.Insert("DA_LiCai", IGuid, (int)enumOpType.Add);
         }
 
         public void Update(string IGuid, string FirstClassID, string SecondClassID, DateTime FDateTime, decimal Price
@@ -80,7 +81,7 @@ namespace Family.DB
             objcmd.ExecuteNonQuery();
             objconn.Close();
             DA_AlterLst objDA_AlterLst = new DA_AlterLst();
-            objDA_AlterLst.Insert("DA_LiCai", IGuid, 1);
+            objDA_AlterLst.Insert("DA_LiCai", IGuid, (int)enumOpType.Add);
         }
 
         public void Delete(string IGuid)
@@ -99,7 +100,7 @@ namespace Family.DB
             objconn.Close();
 
             DA_AlterLst objDA_AlterLst = new DA_AlterLst();
-            objDA_AlterLst.Insert("DA_LiCai", IGuid, -1);
+            objDA_AlterLst.Insert("DA_LiCai", IGuid, (int)enumOpType.Del);
         }
 
         public DataView Select(string FirstClassID, string SecondClassID, string FromDate, string ToDate, string BelongUGuid)

@@ -1,6 +1,7 @@
 using System;
 using System.Data.SQLite;
 using System.Data;
+using Family.Base.Common;
 namespace Family.DB
 {
     /// <summary>
@@ -99,7 +100,7 @@ namespace Family.DB
             Myconn.Close();
 
             DA_AlterLst DA_AlterLst = new DA_AlterLst();
-            DA_AlterLst.Insert("UpFileCntAlter", IGuid, -1);
+            DA_AlterLst.Insert("UpFileCntAlter", IGuid, (int)enumOpType.Del);
 
             DA_Attah DA_Attah = new DA_Attah();
             DA_Attah.Delete_BusinessID(IGuid);
@@ -142,7 +143,7 @@ namespace Family.DB
             Myconn.Close();
 
             DA_AlterLst DA_AlterLst = new DA_AlterLst();
-            DA_AlterLst.Insert("UpFileCntAlter", IGuid, 1);
+            DA_AlterLst.Insert("UpFileCntAlter", IGuid, (int)enumOpType.Add);
         }
         /// <summary>
         /// 更新文件。
@@ -180,7 +181,7 @@ namespace Family.DB
             Myconn.Close();
 
             DA_AlterLst DA_AlterLst = new DA_AlterLst();
-            DA_AlterLst.Insert("UpFileCntAlter", IGuid, 1);
+            DA_AlterLst.Insert("UpFileCntAlter", IGuid, (int)enumOpType.Add);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using XD.Base;
 using System.Data.SQLite;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -111,7 +112,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
 
@@ -168,7 +169,7 @@ namespace Family.DB
             new DA_Attah().Insert(uGuid.NewGuid(), _AttahEntity.AttahName, Attah_Path, _AttahEntity.IsEncrpt, _AttahEntity.UploadDT, NewPhotoGuid, _AttahEntity.FileLength, _AttahEntity.BelongUGuid);
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", NewPhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", NewPhotoGuid, (int)enumOpType.Add);
 
             return NewPhotoGuid;
         }
@@ -200,7 +201,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
 
@@ -220,7 +221,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, -1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Del);
 
             //删除该照片的相关附件
             new DA_Attah().Delete_BusinessID(PhotoGuid);
@@ -299,7 +300,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
 
@@ -323,7 +324,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
 
@@ -343,7 +344,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
 
@@ -365,7 +366,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
 
@@ -386,7 +387,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
 
@@ -407,7 +408,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
 
@@ -428,7 +429,7 @@ namespace Family.DB
             conn.Close();
 
             //插入修改信息
-            new DA_AlterLst().Insert("T_Photo", PhotoGuid, 1);
+            new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
 
         }
         

@@ -110,7 +110,7 @@ namespace Family.DB
             connection.Open();
             command.ExecuteNonQuery();
             connection.Close();
-            new DA_AlterLst().Insert("T_PhotoAlbum", AlbumGuid, 1);
+            new DA_AlterLst().Insert("T_PhotoAlbum", AlbumGuid, (int)enumOpType.Add);
         }
         public void Update(string AlbumGuid, string AlbumName)
         {
@@ -183,7 +183,7 @@ namespace Family.DB
             connection.Open();
             command.ExecuteNonQuery();
             connection.Close();
-            new DA_AlterLst().Insert("T_PhotoAlbum", AlbumGuid, -1);
+            new DA_AlterLst().Insert("T_PhotoAlbum", AlbumGuid, (int)enumOpType.Del);
             new DA_Photo().Delete_AlbumGuid(AlbumGuid);
         }
 

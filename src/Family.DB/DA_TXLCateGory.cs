@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data.SQLite;
 using System.Data;
 using XD.Base;
+using Family.Base.Common;
 
 
 namespace Family.DB
@@ -94,7 +95,7 @@ namespace Family.DB
             //
             conn.Close();
 
-            new DA_AlterLst().Insert("通讯录类别记录表|用户记录表", CateGuid, 1);
+            new DA_AlterLst().Insert("通讯录类别记录表|用户记录表", CateGuid, (int)enumOpType.Add);
 
         }
         #endregion

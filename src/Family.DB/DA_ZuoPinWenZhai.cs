@@ -4,6 +4,7 @@ using System.Data.SQLite;
 
 using XD.Base;
 using Family.DB.Entity;
+using Family.Base.Common;
 
 namespace Family.DB
 {
@@ -108,7 +109,7 @@ namespace Family.DB
                 oConn.Close();
 
                 //执行异动处理
-                new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, 1);
+                new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, (int)enumOpType.Add);
             
         }
 
@@ -143,7 +144,7 @@ namespace Family.DB
              oConn.Close();
 
              //执行异动处理
-             new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, -1);
+             new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, (int)enumOpType.Del);
             
              //执行附件的删除
              new DA_Attah().Delete_BusinessID(IGuid);
@@ -233,7 +234,7 @@ namespace Family.DB
              oConn.Close();
 
              //执行异动处理
-             new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, 1);
+             new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, (int)enumOpType.Add);
             
         }
 
