@@ -96,8 +96,7 @@ namespace Family.DB
 
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
-                DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JiNianRi", IGuid, (int)enumOpType.Add);
+                new DA_AlterLst().Insert("DA_JiNianRi", IGuid, (int)enumOpType.Add);
             }
         }
         public void Delete(String IGuid)
@@ -116,11 +115,9 @@ namespace Family.DB
 
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
-                DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JiNianRi", IGuid, (int)enumOpType.Del);
+                new DA_AlterLst().Insert("DA_JiNianRi", IGuid, (int)enumOpType.Del);
   
-            DA_Attah da_attah = new DA_Attah();
-            da_attah.Delete_BusinessID(IGuid);
+            new DA_Attah().Delete_BusinessID(IGuid);
         }
         
         public void Update(String IGuid,String JLRTitle,DateTime JLRDateTime,String JLRContent,String JLRClassName,Int32 SortNum)
@@ -155,8 +152,7 @@ namespace Family.DB
 
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
-                DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JiNianRi", IGuid, (int)enumOpType.Add);
+                new DA_AlterLst().Insert("DA_JiNianRi", IGuid, (int)enumOpType.Add);
 
             }
         }

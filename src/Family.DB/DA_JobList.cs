@@ -89,11 +89,9 @@ namespace Family.DB
 
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
-                DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JobList", IGuid, (int)enumOpType.Del);
+                new DA_AlterLst().Insert("DA_JobList", IGuid, (int)enumOpType.Del);
   
-            DA_Attah da_attah = new DA_Attah();
-            da_attah.Delete_BusinessID(IGuid);
+            new DA_Attah().Delete_BusinessID(IGuid);
         }
         public void Delete_JobUGuid(String JobUGuid)
         {
@@ -179,8 +177,7 @@ namespace Family.DB
 
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
-                DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JobList", IGuid, (int)enumOpType.Add);
+                new DA_AlterLst().Insert("DA_JobList", IGuid, (int)enumOpType.Add);
             }
         }
         public void Update(String IGuid,String JobUGuid,String GongzuoDanWei,DateTime FromDateTime,DateTime ToDateTime,String Address,String ZhiWu,String BeiZhu,Int32 SortNum)
@@ -221,8 +218,7 @@ namespace Family.DB
 
                 Command.ExecuteNonQuery();
                 SQLiteConn.Close();
-                DA_AlterLst al = new DA_AlterLst();
-                al.Insert("DA_JobList", IGuid, (int)enumOpType.Add);
+                new DA_AlterLst().Insert("DA_JobList", IGuid, (int)enumOpType.Add);
 
             }
         }

@@ -126,7 +126,7 @@ namespace Family.DB
             dr = dtDataSource.NewRow();
             dr["CateGuid"] = "";
             dr["CateName"] = "未设置";
-            dtDataSource.Rows.InsertAt(dr, 0); ;
+            dtDataSource.Rows.InsertAt(dr, 0);
 
             return dtDataSource.DefaultView;
         }

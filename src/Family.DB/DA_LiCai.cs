@@ -56,8 +56,7 @@ namespace Family.DB
             objcmd.ExecuteNonQuery();
             objconn.Close();
 
-            DA_AlterLst objDA_AlterLst = new DA_AlterLst();
-            objDA_AlterLst.Insert("DA_LiCai", IGuid, (int)enumOpType.Add);
+            new DA_AlterLst().Insert("DA_LiCai", IGuid, (int)enumOpType.Add);
         }
 
         public void Update(string IGuid, string FirstClassID, string SecondClassID, DateTime FDateTime, decimal Price
@@ -80,8 +79,7 @@ namespace Family.DB
             objconn.Open();
             objcmd.ExecuteNonQuery();
             objconn.Close();
-            DA_AlterLst objDA_AlterLst = new DA_AlterLst();
-            objDA_AlterLst.Insert("DA_LiCai", IGuid, (int)enumOpType.Add);
+            new DA_AlterLst().Insert("DA_LiCai", IGuid, (int)enumOpType.Add);
         }
 
         public void Delete(string IGuid)
@@ -99,8 +97,7 @@ namespace Family.DB
             objcmd.ExecuteNonQuery();
             objconn.Close();
 
-            DA_AlterLst objDA_AlterLst = new DA_AlterLst();
-            objDA_AlterLst.Insert("DA_LiCai", IGuid, (int)enumOpType.Del);
+            new DA_AlterLst().Insert("DA_LiCai", IGuid, (int)enumOpType.Del);
         }
 
         public DataView Select(string FirstClassID, string SecondClassID, string FromDate, string ToDate, string BelongUGuid)

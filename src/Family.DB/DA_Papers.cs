@@ -99,11 +99,9 @@ namespace Family.DB
 
             Myconn.Close();
 
-            DA_AlterLst DA_AlterLst = new DA_AlterLst();
-            DA_AlterLst.Insert("UpFileCntAlter", IGuid, (int)enumOpType.Del);
+            new DA_AlterLst().Insert("UpFileCntAlter", IGuid, (int)enumOpType.Del);
 
-            DA_Attah DA_Attah = new DA_Attah();
-            DA_Attah.Delete_BusinessID(IGuid);
+            new DA_Attah().Delete_BusinessID(IGuid);
         }
         /// <summary>
         /// 新增文件。
@@ -142,8 +140,7 @@ namespace Family.DB
 
             Myconn.Close();
 
-            DA_AlterLst DA_AlterLst = new DA_AlterLst();
-            DA_AlterLst.Insert("UpFileCntAlter", IGuid, (int)enumOpType.Add);
+            new DA_AlterLst().Insert("UpFileCntAlter", IGuid, (int)enumOpType.Add);
         }
         /// <summary>
         /// 更新文件。
@@ -180,8 +177,7 @@ namespace Family.DB
 
             Myconn.Close();
 
-            DA_AlterLst DA_AlterLst = new DA_AlterLst();
-            DA_AlterLst.Insert("UpFileCntAlter", IGuid, (int)enumOpType.Add);
+            new DA_AlterLst().Insert("UpFileCntAlter", IGuid, (int)enumOpType.Add);
         }
     }
 }
