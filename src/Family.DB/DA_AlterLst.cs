@@ -56,9 +56,12 @@ namespace Family.DB
             sqlCMD.Parameters.Add(new SQLiteParameter("@alterDT", System.DateTime.Now));
 
             LogOp.OpCMD("插入异动记录", sqlCMD);
-            conn.Open();
-            sqlCMD.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                sqlCMD.ExecuteNonQuery();
+                conn.Close();
+            }
         }
     }
 }

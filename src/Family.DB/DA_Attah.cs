@@ -100,9 +100,12 @@ namespace Family.DB
 
             LogOp.OpCMD("", sqlCMD);
 
-            conn.Open();
-            sqlCMD.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                sqlCMD.ExecuteNonQuery();
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert( "DA_Attah", AttachID, (int)enumOpType.Add);
 
@@ -119,9 +122,12 @@ namespace Family.DB
 
             LogOp.OpCMD("", sqlCMD);
 
-            conn.Open();
-            sqlCMD.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                sqlCMD.ExecuteNonQuery();
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_Attah", AttachID, (int)enumOpType.Del);
 

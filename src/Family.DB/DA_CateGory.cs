@@ -62,9 +62,12 @@ namespace Family.DB
 
             LogOp.OpCMD("", sqlCMD);
 
-            conn.Open();
-            sqlCMD.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                sqlCMD.ExecuteNonQuery();
+                conn.Close();
+            }
             new DA_AlterLst().Insert("DA_CateGory", CateGuid, (int)enumOpType.Add);
 
         }
@@ -82,9 +85,12 @@ namespace Family.DB
 
             LogOp.OpCMD("", sqlCMD);
 
-            conn.Open();
-            sqlCMD.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                sqlCMD.ExecuteNonQuery();
+                conn.Close();
+            }
             new DA_AlterLst().Insert("DA_CateGory", CateGuid, (int)enumOpType.Del);
 
         }
@@ -105,9 +111,12 @@ namespace Family.DB
 
             LogOp.OpCMD("", sqlCMD);
 
-            conn.Open();
-            sqlCMD.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                sqlCMD.ExecuteNonQuery();
+                conn.Close();
+            }
             new DA_AlterLst().Insert("DA_CateGory", CateGuid, (int)enumOpType.Add);
 
         }

@@ -25,9 +25,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
             LogOp.OpCMD("Family.DB", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_Codes", IGuid, (int)enumOpType.Add);
         }
@@ -44,9 +47,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@IGuid", IGuid));
             LogOp.OpCMD("Family.DB", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_Codes", IGuid, (int)enumOpType.Del);
         }
@@ -68,9 +74,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@IGuid", IGuid));
             LogOp.OpCMD("Family.DB", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_Codes", IGuid, (int)enumOpType.Add);
         }

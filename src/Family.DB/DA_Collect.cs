@@ -78,9 +78,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@IGuid", IGuid));
             LogOp.OpCMD("Family.DB", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_Collect", IGuid, (int)enumOpType.Del);
 
@@ -109,9 +112,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));
             LogOp.OpCMD("Family.DB", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_Collect", IGuid, (int)enumOpType.Add);
         }
@@ -145,9 +151,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@IGuid", IGuid));
             LogOp.OpCMD("Family.DB", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_Collect", IGuid, (int)enumOpType.Add);
         }

@@ -60,9 +60,12 @@ namespace Family.DB
             myCommand.Parameters.Add(new SQLiteParameter("@WHCD", WHCD));
 
             XD.Base.LogOp.OpCMD("插入新记录", myCommand);
-            myConnection.Open();
-            myCommand.ExecuteNonQuery();
-            myConnection.Close();
+            using (myConnection)
+            {
+                myConnection.Open();
+                myCommand.ExecuteNonQuery();
+                myConnection.Close();
+            }
         }
 
         public void Delete(string CYGuid)
@@ -78,9 +81,12 @@ namespace Family.DB
             myCommand.Parameters.Add(new SQLiteParameter("@CYGuid", CYGuid));
 
             XD.Base.LogOp.OpCMD("删除记录", myCommand);
-            myConnection.Open();
-            myCommand.ExecuteNonQuery();
-            myConnection.Close();
+            using (myConnection)
+            {
+                myConnection.Open();
+                myCommand.ExecuteNonQuery();
+                myConnection.Close();
+            }
 
             new DA_Education().Delete_BelongUGuid(CYGuid);
         }
@@ -112,9 +118,12 @@ namespace Family.DB
             myCommand.Parameters.Add(new SQLiteParameter("@CYGuid", CYGuid));
 
             XD.Base.LogOp.OpCMD("修改记录", myCommand);
-            myConnection.Open();
-            myCommand.ExecuteNonQuery();
-            myConnection.Close();
+            using (myConnection)
+            {
+                myConnection.Open();
+                myCommand.ExecuteNonQuery();
+                myConnection.Close();
+            }
         }
 
         public DataView Select(string BelongUGuid)

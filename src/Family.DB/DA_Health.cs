@@ -90,9 +90,12 @@ ORDER BY CateGuid,JCDateTime,UploadDT DESC
             myCommand.Parameters.Add(new SQLiteParameter("@IGuid", IGuid));
 
             XD.Base.LogOp.OpCMD("删除记录", myCommand);
-            myConnection.Open();
-            myCommand.ExecuteNonQuery();
-            myConnection.Close();
+            using (myConnection)
+            {
+                myConnection.Open();
+                myCommand.ExecuteNonQuery();
+                myConnection.Close();
+            }
 
             new DA_AlterLst().Insert(Common.TypeGuid.DC_Delete, IGuid, (int)enumOpType.Del);
 
@@ -127,9 +130,12 @@ ORDER BY CateGuid,JCDateTime,UploadDT DESC
             myCommand.Parameters.Add(new SQLiteParameter("@BelongUGuid", BelongUGuid));
 
             XD.Base.LogOp.OpCMD("插入新记录", myCommand);
-            myConnection.Open();
-            myCommand.ExecuteNonQuery();
-            myConnection.Close();
+            using (myConnection)
+            {
+                myConnection.Open();
+                myCommand.ExecuteNonQuery();
+                myConnection.Close();
+            }
 
             new DA_AlterLst().Insert(Common.TypeGuid.DC_Insert, IGuid, (int)enumOpType.Add);
         }
@@ -157,9 +163,12 @@ ORDER BY CateGuid,JCDateTime,UploadDT DESC
             myCommand.Parameters.Add(new SQLiteParameter("@IGuid", IGuid));
 
             XD.Base.LogOp.OpCMD("修改记录", myCommand);
-            myConnection.Open();
-            myCommand.ExecuteNonQuery();
-            myConnection.Close();
+            using (myConnection)
+            {
+                myConnection.Open();
+                myCommand.ExecuteNonQuery();
+                myConnection.Close();
+            }
 
             new DA_AlterLst().Insert(Common.TypeGuid.DC_Insert, IGuid, (int)enumOpType.Add);
         }

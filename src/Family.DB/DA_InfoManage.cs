@@ -39,9 +39,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter(":BZ", BZ));
             cmd.Parameters.Add(new SQLiteParameter(":Status", Status));
             LogOp.OpCMD("保存档案信息", cmd);
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
         }
         #endregion
 
@@ -65,9 +68,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter(":BZ", BZ));
             cmd.Parameters.Add(new SQLiteParameter(":Status", Status));
             cmd.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
         }
         #endregion
 
@@ -83,9 +89,12 @@ namespace Family.DB
                    where InfoGuid=:InfoGuid";
             SQLiteCommand cmd = new SQLiteCommand(sql, conn);
             cmd.Parameters.Add(new SQLiteParameter(":InfoGuid", InfoGuid));
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
         }
         #endregion
 

@@ -92,10 +92,13 @@ namespace Family.DB
                 Command.Parameters.Add(new SQLiteParameter("SortNum", SortNum));
 
                 LogOp.OpCMD("插入", Command);
-                SQLiteConn.Open();
+                using (SQLiteConn)
+                {
+                    SQLiteConn.Open();
 
-                Command.ExecuteNonQuery();
-                SQLiteConn.Close();
+                    Command.ExecuteNonQuery();
+                    SQLiteConn.Close();
+                }
                 new DA_AlterLst().Insert("DA_JiNianRi", IGuid, (int)enumOpType.Add);
             }
         }
@@ -111,10 +114,13 @@ namespace Family.DB
                 SQLiteCommand Command = new SQLiteCommand(SQLStr, SQLiteConn);
                 Command.Parameters.Add(new SQLiteParameter("IGuid", IGuid));
                 LogOp.OpCMD("删除", Command);
-                SQLiteConn.Open();
+                using (SQLiteConn)
+                {
+                    SQLiteConn.Open();
 
-                Command.ExecuteNonQuery();
-                SQLiteConn.Close();
+                    Command.ExecuteNonQuery();
+                    SQLiteConn.Close();
+                }
                 new DA_AlterLst().Insert("DA_JiNianRi", IGuid, (int)enumOpType.Del);
   
             new DA_Attah().Delete_BusinessID(IGuid);
@@ -148,10 +154,13 @@ namespace Family.DB
 
                 Command.Parameters.Add(new SQLiteParameter("IGuid", IGuid));
                 LogOp.OpCMD("更新", Command);
-                SQLiteConn.Open();
+                using (SQLiteConn)
+                {
+                    SQLiteConn.Open();
 
-                Command.ExecuteNonQuery();
-                SQLiteConn.Close();
+                    Command.ExecuteNonQuery();
+                    SQLiteConn.Close();
+                }
                 new DA_AlterLst().Insert("DA_JiNianRi", IGuid, (int)enumOpType.Add);
 
             }

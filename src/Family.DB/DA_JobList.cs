@@ -85,10 +85,13 @@ namespace Family.DB
                 SQLiteCommand Command = new SQLiteCommand(SQLStr, SQLiteConn);
                 Command.Parameters.Add(new SQLiteParameter("IGuid", IGuid));
                 LogOp.OpCMD("删除", Command);
-                SQLiteConn.Open();
+                using (SQLiteConn)
+                {
+                    SQLiteConn.Open();
 
-                Command.ExecuteNonQuery();
-                SQLiteConn.Close();
+                    Command.ExecuteNonQuery();
+                    SQLiteConn.Close();
+                }
                 new DA_AlterLst().Insert("DA_JobList", IGuid, (int)enumOpType.Del);
   
             new DA_Attah().Delete_BusinessID(IGuid);
@@ -104,10 +107,13 @@ namespace Family.DB
                 SQLiteCommand Command = new SQLiteCommand(SQLStr, SQLiteConn);
                 Command.Parameters.Add(new SQLiteParameter("JobUGuid", JobUGuid));
                 LogOp.OpCMD("删除", Command);
-                SQLiteConn.Open();
+                using (SQLiteConn)
+                {
+                    SQLiteConn.Open();
 
-                Command.ExecuteNonQuery();
-                SQLiteConn.Close();
+                    Command.ExecuteNonQuery();
+                    SQLiteConn.Close();
+                }
         }
         public void Insert(String JobUGuid,String IGuid,String GongzuoDanWei,DateTime FromDateTime,DateTime ToDateTime,String Address,String ZhiWu,String BeiZhu,DateTime UploadDT,Int32 SortNum,String BelongUGuid)
         {
@@ -173,10 +179,13 @@ namespace Family.DB
                 Command.Parameters.Add(new SQLiteParameter("BelongUGuid", BelongUGuid));
 
                 LogOp.OpCMD("插入", Command);
-                SQLiteConn.Open();
+                using (SQLiteConn)
+                {
+                    SQLiteConn.Open();
 
-                Command.ExecuteNonQuery();
-                SQLiteConn.Close();
+                    Command.ExecuteNonQuery();
+                    SQLiteConn.Close();
+                }
                 new DA_AlterLst().Insert("DA_JobList", IGuid, (int)enumOpType.Add);
             }
         }
@@ -214,10 +223,13 @@ namespace Family.DB
 
                 Command.Parameters.Add(new SQLiteParameter("IGuid", IGuid));
                 LogOp.OpCMD("更新", Command);
-                SQLiteConn.Open();
+                using (SQLiteConn)
+                {
+                    SQLiteConn.Open();
 
-                Command.ExecuteNonQuery();
-                SQLiteConn.Close();
+                    Command.ExecuteNonQuery();
+                    SQLiteConn.Close();
+                }
                 new DA_AlterLst().Insert("DA_JobList", IGuid, (int)enumOpType.Add);
 
             }

@@ -43,9 +43,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@UploadDT", UploadDT));
             cmd.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
             LogOp.OpCMD(DateTime.Now.ToString(), cmd);
-            con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            using (con)
+            {
+                con.Open();
+                cmd.ExecuteNonQuery();
+                con.Close();
+            }
             new DA_AlterLst().Insert("DA_JobUser", JobUGuid, (int)enumOpType.Add);
 
         }
@@ -57,9 +60,12 @@ namespace Family.DB
             SQLiteCommand cmd = new SQLiteCommand(sql, con);
             cmd.Parameters.Add(new SQLiteParameter("@JobUGuid", JobUGuid));
             LogOp.OpCMD(DateTime.Now.ToString(), cmd);
-            con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            using (con)
+            {
+                con.Open();
+                cmd.ExecuteNonQuery();
+                con.Close();
+            }
             new DA_AlterLst().Insert("DA_JobUser", JobUGuid, (int)enumOpType.Del);
         }
         public void Update(string JobUGuid, string JobUserName,string ChengHu, int SortNum)
@@ -73,9 +79,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
             cmd.Parameters.Add(new SQLiteParameter("@JobUGuid", JobUGuid));
             LogOp.OpCMD(DateTime.Now.ToString(), cmd);
-            con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            using (con)
+            {
+                con.Open();
+                cmd.ExecuteNonQuery();
+                con.Close();
+            }
             new DA_AlterLst().Insert("DA_JobUser", JobUGuid, (int)enumOpType.Add);
 
         }

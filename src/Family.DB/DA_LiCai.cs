@@ -52,9 +52,12 @@ namespace Family.DB
 
             XD.Base.LogOp.OpCMD("DA_LiCai.Insert OP SQL", objcmd);
 
-            objconn.Open();
-            objcmd.ExecuteNonQuery();
-            objconn.Close();
+            using (objconn)
+            {
+                objconn.Open();
+                objcmd.ExecuteNonQuery();
+                objconn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_LiCai", IGuid, (int)enumOpType.Add);
         }
@@ -76,9 +79,12 @@ namespace Family.DB
 
             XD.Base.LogOp.OpCMD("DA_LiCai.Update OP SQL", objcmd);
 
-            objconn.Open();
-            objcmd.ExecuteNonQuery();
-            objconn.Close();
+            using (objconn)
+            {
+                objconn.Open();
+                objcmd.ExecuteNonQuery();
+                objconn.Close();
+            }
             new DA_AlterLst().Insert("DA_LiCai", IGuid, (int)enumOpType.Add);
         }
 
@@ -93,9 +99,12 @@ namespace Family.DB
 
             XD.Base.LogOp.OpCMD("DA_LiCai.Delete OP SQL", objcmd);
 
-            objconn.Open();
-            objcmd.ExecuteNonQuery();
-            objconn.Close();
+            using (objconn)
+            {
+                objconn.Open();
+                objcmd.ExecuteNonQuery();
+                objconn.Close();
+            }
 
             new DA_AlterLst().Insert("DA_LiCai", IGuid, (int)enumOpType.Del);
         }

@@ -93,11 +93,14 @@ namespace Family.DB
 
             XD.Base.LogOp.OpCMD("删除文件记录", Mycmd);
 
-            Myconn.Open();
+            using (Myconn)
+            {
+                Myconn.Open();
 
-            Mycmd.ExecuteNonQuery();
+                Mycmd.ExecuteNonQuery();
 
-            Myconn.Close();
+                Myconn.Close();
+            }
 
             new DA_AlterLst().Insert("UpFileCntAlter", IGuid, (int)enumOpType.Del);
 
@@ -134,11 +137,14 @@ namespace Family.DB
 
             XD.Base.LogOp.OpCMD("新增文件记录", Mycmd);
 
-            Myconn.Open();
+            using (Myconn)
+            {
+                Myconn.Open();
 
-            Mycmd.ExecuteNonQuery();
+                Mycmd.ExecuteNonQuery();
 
-            Myconn.Close();
+                Myconn.Close();
+            }
 
             new DA_AlterLst().Insert("UpFileCntAlter", IGuid, (int)enumOpType.Add);
         }
@@ -171,11 +177,14 @@ namespace Family.DB
 
             XD.Base.LogOp.OpCMD("更新文件信息", Mycmd);
 
-            Myconn.Open();
+            using (Myconn)
+            {
+                Myconn.Open();
 
-            Mycmd.ExecuteNonQuery();
+                Mycmd.ExecuteNonQuery();
 
-            Myconn.Close();
+                Myconn.Close();
+            }
 
             new DA_AlterLst().Insert("UpFileCntAlter", IGuid, (int)enumOpType.Add);
         }

@@ -107,9 +107,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
             LogOp.OpCMD("对照片数据表的插入操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
@@ -142,9 +145,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@LaiYuan", EntiP.LaiYuan));
             LogOp.OpCMD("复制照片数据表的插入操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入标注人物
             DataView dvRelation = new DA_Relation().SelectUse(EntiP.PhotoGuid);
@@ -196,9 +202,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@SortNum", SortNum));
             LogOp.OpCMD("对照片数据表的插入操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
@@ -216,9 +225,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
             LogOp.OpCMD("对照片数据表的删除操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Del);
@@ -295,9 +307,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
             LogOp.OpCMD("对照片数据表的修改操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
@@ -319,9 +334,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
             LogOp.OpCMD("对照片数据表的修改操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
@@ -339,9 +357,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
             LogOp.OpCMD("对照片数据表名称的修改操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
@@ -361,9 +382,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
             LogOp.OpCMD("对照片数据表的基本属性修改操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
@@ -382,9 +406,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
             LogOp.OpCMD("对照片数据表的基本属性修改操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
@@ -403,9 +430,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
             LogOp.OpCMD("对照片数据表的修改操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);
@@ -424,9 +454,12 @@ namespace Family.DB
             cmd.Parameters.Add(new SQLiteParameter("@PhotoGuid", PhotoGuid));
             LogOp.OpCMD("对照片数据表的修改操作", cmd);
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                conn.Close();
+            }
 
             //插入修改信息
             new DA_AlterLst().Insert("T_Photo", PhotoGuid, (int)enumOpType.Add);

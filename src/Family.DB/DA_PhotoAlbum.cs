@@ -107,9 +107,12 @@ namespace Family.DB
             command.Parameters.Add(new SQLiteParameter("@UYX", Config.UYX));
             command.Parameters.Add(new SQLiteParameter("@UGuid", Config.UGuid));
             XD.Base.LogOp.OpCMD("相册插入", command);
-            connection.Open();
-            command.ExecuteNonQuery();
-            connection.Close();
+            using (connection)
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+                connection.Close();
+            }
             new DA_AlterLst().Insert("T_PhotoAlbum", AlbumGuid, (int)enumOpType.Add);
         }
         public void Update(string AlbumGuid, string AlbumName)
@@ -126,9 +129,12 @@ namespace Family.DB
             command.Parameters.Add(new SQLiteParameter("@AlbumName", AlbumName));
             command.Parameters.Add(new SQLiteParameter("@AlbumGuid", AlbumGuid));
             XD.Base.LogOp.OpCMD("相册更新", command);
-            connection.Open();
-            command.ExecuteNonQuery();
-            connection.Close();
+            using (connection)
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+                connection.Close();
+            }
         }
 
         public void Update(string AlbumGuid, string AlbumName, int SortNum,string Description)
@@ -146,9 +152,12 @@ namespace Family.DB
             command.Parameters.Add(new SQLiteParameter("@Description", Description));
             command.Parameters.Add(new SQLiteParameter("@AlbumGuid", AlbumGuid));
             XD.Base.LogOp.OpCMD("相册更新", command);
-            connection.Open();
-            command.ExecuteNonQuery();
-            connection.Close();
+            using (connection)
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+                connection.Close();
+            }
         }
 
         /// <summary>
@@ -180,9 +189,12 @@ namespace Family.DB
             command.Parameters.Add(new SQLiteParameter("@SsbmDm", Config.SsbmDm));
             command.Parameters.Add(new SQLiteParameter("@UYX", Config.UYX));
             XD.Base.LogOp.OpCMD("相册删除", command);
-            connection.Open();
-            command.ExecuteNonQuery();
-            connection.Close();
+            using (connection)
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+                connection.Close();
+            }
             new DA_AlterLst().Insert("T_PhotoAlbum", AlbumGuid, (int)enumOpType.Del);
             new DA_Photo().Delete_AlbumGuid(AlbumGuid);
         }

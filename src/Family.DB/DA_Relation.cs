@@ -27,9 +27,12 @@ namespace Family.DB
             command.Parameters.Add(new SQLiteParameter("@InfoUGuid", InfoUGuid));
             command.Parameters.Add(new SQLiteParameter("@InfoTableName", InfoTableName));
             XD.Base.LogOp.OpCMD("插入关系数据", command);
-            connection.Open();
-            command.ExecuteNonQuery();
-            connection.Close();
+            using (connection)
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+                connection.Close();
+            }
         }
 
         /// <summary>
@@ -44,9 +47,12 @@ namespace Family.DB
             SQLiteCommand command = new SQLiteCommand(CmdText, connection);
             command.Parameters.Add(new SQLiteParameter("@InfoUGuid", InfoUGuid));
             XD.Base.LogOp.OpCMD("删除关系数据", command);
-            connection.Open();
-            command.ExecuteNonQuery();
-            connection.Close();
+            using (connection)
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+                connection.Close();
+            }
         }
 
         /// <summary>

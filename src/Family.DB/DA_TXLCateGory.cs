@@ -90,10 +90,13 @@ namespace Family.DB
             XD.Base.LogOp.OpCMD("创建了一个通讯录类别", cmd);
             //
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            //
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                //
+                conn.Close();
+            }
 
             new DA_AlterLst().Insert("通讯录类别记录表|用户记录表", CateGuid, (int)enumOpType.Add);
 
@@ -123,10 +126,13 @@ namespace Family.DB
             //
             XD.Base.LogOp.OpCMD("删除了一个通讯录类别", cmd);
             //
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            //
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                //
+                conn.Close();
+            }
    
 
 
@@ -165,10 +171,13 @@ namespace Family.DB
             //
             XD.Base.LogOp.OpCMD("修改了一个通讯录类别", cmd);
             //
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            //
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                //
+                conn.Close();
+            }
 
 
         }

@@ -141,10 +141,13 @@ namespace Family.DB
             //
             XD.Base.LogOp.OpCMD("创建了一个用户", cmd);
             //
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            //
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                //
+                conn.Close();
+            }
         }
 
         public void Insert(string CateGuid,                    //类别编号
@@ -196,10 +199,13 @@ namespace Family.DB
             cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@BelongUGuid", BelongUGuid));
             //
 
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            //
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                //
+                conn.Close();
+            }
         }
         #endregion
 
@@ -226,10 +232,13 @@ namespace Family.DB
             //
             XD.Base.LogOp.OpCMD("删除了一个用户", cmd);
             //
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            //
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                //
+                conn.Close();
+            }
         }
         #endregion
 
@@ -301,10 +310,13 @@ namespace Family.DB
             //
             XD.Base.LogOp.OpCMD("修改了一个通讯录用户", cmd);
             //
-            conn.Open();
-            cmd.ExecuteNonQuery();
-            //
-            conn.Close();
+            using (conn)
+            {
+                conn.Open();
+                cmd.ExecuteNonQuery();
+                //
+                conn.Close();
+            }
         }
         #endregion
 

@@ -165,11 +165,14 @@ namespace Family.DB
 
             XD.Base.LogOp.OpCMD("DA_Users_Insert", oCmd);  
 
-             oConn.Open();
+             using (oConn)
+             {
+                 oConn.Open();
 
-             oCmd.ExecuteNonQuery();
+                 oCmd.ExecuteNonQuery();
 
-             oConn.Close();
+                 oConn.Close();
+             }
         }
 
         /// <summary>

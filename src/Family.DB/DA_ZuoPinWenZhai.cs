@@ -102,11 +102,14 @@ namespace Family.DB
 
                 XD.Base.LogOp.OpCMD("DA_ZuoPinWenZhai_Insert", oCmd);  
 
-                oConn.Open();
+                using (oConn)
+                {
+                    oConn.Open();
 
-                oCmd.ExecuteNonQuery();
+                    oCmd.ExecuteNonQuery();
 
-                oConn.Close();
+                    oConn.Close();
+                }
 
                 //执行异动处理
                 new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, (int)enumOpType.Add);
@@ -137,11 +140,14 @@ namespace Family.DB
 
             XD.Base.LogOp.OpCMD("DA_ZuoPinWenZhai_Delete", oCmd);  
 
-             oConn.Open();
+             using (oConn)
+             {
+                 oConn.Open();
 
-             oCmd.ExecuteNonQuery();
+                 oCmd.ExecuteNonQuery();
 
-             oConn.Close();
+                 oConn.Close();
+             }
 
              //执行异动处理
              new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, (int)enumOpType.Del);
@@ -227,11 +233,14 @@ namespace Family.DB
             #endregion
             XD.Base.LogOp.OpCMD("DA_ZuoPinWenZhai_Update", oCmd);  
 
-             oConn.Open();
+             using (oConn)
+             {
+                 oConn.Open();
 
-             oCmd.ExecuteNonQuery();
+                 oCmd.ExecuteNonQuery();
 
-             oConn.Close();
+                 oConn.Close();
+             }
 
              //执行异动处理
              new DA_AlterLst().Insert(Common.DBTableName.DA_ZuoPinWenZhai, IGuid, (int)enumOpType.Add);
