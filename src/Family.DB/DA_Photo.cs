@@ -269,7 +269,6 @@ namespace Family.DB
 
             if (SearchValue != "")
             {
-                SearchValue = SearchValue.Replace("'","");
                 sqlStr = sqlStr + @" and (x.PhotoName like @SearchValue or x.PaiSheRenYuan like @SearchValue or x.PaiSheAddress like @SearchValue  or x.Beizhu like @SearchValue or x.tbAddress like @SearchValue)";
             }
             sqlStr = sqlStr + @" order by x.SortNum";
