@@ -20,11 +20,14 @@ namespace Family.DB
         /// <param name="ConnectionString">数据库连接字符串</param>
         public static void CreateDB(string ConnectionString)
         {
-            string sql = new StreamReader(typeof(DBCommon).Assembly.GetManifestResourceStream("DB.RFSql.sql")).ReadToEnd();
+            string sql;
+            using (StreamReader reader = new StreamReader(typeof(DBCommon).Assembly.GetManifestResourceStream("DB.RFSql.sql")))
+                sql = reader.ReadToEnd();
             using (SQLiteConnection conn = new SQLiteConnection(ConnectionString))
+            using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
             {
                 conn.Open();
-                new SQLiteCommand(sql, conn).ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
             }
         }
 
@@ -41,11 +44,13 @@ namespace Family.DB
             
             try
             {
-                Image inImg = Image.FromFile(filename);
-
-                //创建缩略图
-                image = CreateThumbnail(new Bitmap(inImg), 256, 256, Brushes.Transparent);
-                inImg.Dispose();
+                using (Image inImg = Image.FromFile(filename))
+                {
+                    Bitmap bmp = new Bitmap(inImg);
+                    //创建缩略图
+                    image = CreateThumbnail(bmp, 256, 256, Brushes.Transparent);
+                    if (image != bmp) bmp.Dispose();
+                }
 
                 retVal = true;
             }
