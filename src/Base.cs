@@ -18,6 +18,7 @@ namespace Family
         {
             get
             {
+                if (!string.IsNullOrEmpty(_connectionString)) return _connectionString;
                 string path = Application.StartupPath + "\\DB\\DB.RFSql";
                 string str = "Data Source=" + path + ";Pooling=true;FailIfMissing=false";
                 string pwd = "YOUR_DB_PASSWORD";
